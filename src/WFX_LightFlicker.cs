@@ -1,0 +1,36 @@
+using UnityEngine;
+using System.Collections;
+
+[RequireComponent (typeof(Light))]
+public class WFX_LightFlicker : MonoBehaviour {
+
+float timer;
+public float time = 0.05f;
+
+void Start () {
+	timer = time;
+
+	StartCoroutine("Flicker");
+}
+
+/// <summary>
+/// Each pass toggles the light, then waits at least one frame and until time seconds have passed.
+/// </summary>
+IEnumerator Flicker()
+{
+	while(true)
+	{
+		GetComponent<Light>().enabled = !GetComponent<Light>().enabled;
+
+		do{
+		timer -= Time.deltaTime;
+		
+		yield return null;
+		}while(timer > 0);
+		
+		timer = time;
+	}
+
+}
+
+}
