@@ -162,9 +162,7 @@ public class Ai_boss_dis : MonoBehaviour
             if (lay_target.Phantram_Hp <= 25)
             {
                 dem = true;
-                // Because of the || this branch is entered whenever PlayerTaget is not null, so
-                // the else runs only for a missing target, where reading .name would throw.
-                if (lay_target.PlayerTaget != null || lay_target.PlayerTaget.name != "CenterO")
+                if (lay_target.PlayerTaget != null && lay_target.PlayerTaget.name != "CenterO")
                 {
                     if (item2xPlay.itemSpeed == 1)
                     {

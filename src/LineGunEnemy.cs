@@ -37,7 +37,7 @@ public class LineGunEnemy : MonoBehaviour
                 ||hit.collider.tag == "ham"
                 || hit.collider.tag == "ItemProtect"
                 || hit.collider.tag == "Item_Box"
-                || hit.collider.tag == "LineLaserRender "
+                || hit.collider.tag == "LineLaserRender"
                 || hit.collider.tag == "BossDich"
                 || hit.collider.tag == "Dich")
             {

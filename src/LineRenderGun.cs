@@ -31,7 +31,7 @@ public class LineRenderGun : MonoBehaviour
                 || hit.collider.tag == "ham"
                 || hit.collider.tag == "ItemProtect"
                 || hit.collider.tag == "Item_Box"
-                || hit.collider.tag == "LineLaserRender ")
+                || hit.collider.tag == "LineLaserRender")
 
             {
                 // Ignored hits leave the beam at its length from the last frame.

@@ -53,17 +53,17 @@ public class MoveLaser_ememy : MonoBehaviour
         else
         if (coll.gameObject.name == "Box_protect(Clone)")
         {
-            PChamDich.InsPChamDich.enProtect();
+            PChamDich.InsPChamDich.En_Protect();
             Destroy(coll.gameObject);
         }
         if (coll.gameObject.name == "Box_speed2x(Clone)")
         {
-            PChamDich.InsPChamDich.enSpeed2x();
+            if (cubeMove.InscubeMove.itemSpeed == 1) { PChamDich.InsPChamDich.En_Speed2x(); }
             Destroy(coll.gameObject);
         }
         if (coll.gameObject.name == "Box_hp(Clone)")
         {
-            PChamDich.InsPChamDich.en_BoxHp();
+            PChamDich.InsPChamDich.Add_Hp();
             Destroy(coll.gameObject);
         }
         if (coll.gameObject.tag == "nuoc")

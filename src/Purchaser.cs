@@ -155,7 +155,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
         }
         else if (String.Equals(args.purchasedProduct.definition.id, PRODUCT_NOADS, StringComparison.Ordinal))
         {
-            
+            CtrScore.InsCtrScore.buyNoAds();
         }
         else
         {

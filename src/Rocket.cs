@@ -254,9 +254,8 @@ public class Rocket : MonoBehaviour
 	{
 		
 
-		// Tags are matched exactly, including the trailing space in "Boundary ". These hits pass
-		// through without exploding.
-		if (other.tag == "Boundary " || other.tag =="Protection" || other.tag=="AudioLuocQua" || other.tag == "BienSea" || other.tag == "phico2ong3" || other.tag =="Item_Box") 
+		// These hits pass through without exploding.
+		if (other.tag == "Boundary" || other.tag =="Protection" || other.tag=="AudioLuocQua" || other.tag == "BienSea" || other.tag == "phico2ong3" || other.tag =="Item_Box") 
 		{
 			return;
 		}

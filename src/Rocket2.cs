@@ -154,7 +154,7 @@ public class Rocket2 : MonoBehaviour
 	{
 		
        
-		if (other.tag == "Boundary " || other.tag =="ham" || other.tag== "Item_Box") 
+		if (other.tag == "Boundary" || other.tag =="ham" || other.tag== "Item_Box") 
 		{
 			return;
 		}

@@ -48,7 +48,7 @@ public class moviDanSamacIII : MonoBehaviour {
 
     void OnTriggerEnter(Collider coll)
     {
-        if (coll.tag == "DanDich" || coll.tag == "Boscon" || coll.tag == "Dich" || coll.tag == "BossDich") { return; } //Tự ăn nhau ko huy
+        if (coll.tag == "DanDich" || coll.tag == "BosCon" || coll.tag == "Dich" || coll.tag == "BossDich") { return; } //Tự ăn nhau ko huy
      
             if (coll.name == "Box_protect(Clone)") { return; }
         if (coll.name == "Box_speed2x(Clone)") { return; }

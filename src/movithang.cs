@@ -27,9 +27,8 @@ public class movithang : MonoBehaviour {
         if (moviTransZ == 0)
         {
             GetComponent<Rigidbody>().velocity = transform.forward * (movi);
-            // Checks the field RadomXoay, not the RadXoay argument, to choose random or fixed z
-            // spin.
-            if (RadomXoay != 0){ GetComponent<Rigidbody>().angularVelocity = Random.insideUnitSphere * RadXoay; }//Trường hợp gán null hoặc ko gán rando           
+            // The RadXoay argument chooses random or fixed z spin.
+            if (RadXoay != 0){ GetComponent<Rigidbody>().angularVelocity = Random.insideUnitSphere * RadXoay; }//Trường hợp gán null hoặc ko gán rando           
             else { GetComponent<Rigidbody>().angularVelocity = new Vector3(0, 0, 2f) * ZXoayRigi; } //Có khả năng địch rina cho player           
         }
     }

@@ -1,0 +1,171 @@
+// The host's part of one round: the objects that the game's scene holds, under the names the scripts look up,
+// with the game's own components. Engine scenes and prefabs are not written: inspector references that a
+// round does not rely on are filled with blank placeholders, as the scene would hold them.
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class GameScene
+{
+    public GameObject Manager, Player, ODich, BgUp, Boss, BoxBos, CenterO, Camera, ParInfoGold, Sound;
+    public GameObject EnemyPrefab, LaserPrefab;
+    public GameObject[] Planes = new GameObject[8];
+    public CtrScore Score;
+    public PChamDich Pilot;
+    public cubeMove Flight;
+    public TileManager_tha Tiles;
+    public Joystick Stick;
+
+    static GameObject placeholders;
+
+    /// <summary>A new object, inactive until the scene is complete, so inspector fields are set before Awake.</summary>
+    public static GameObject Make(string name, Transform parent = null, params Type[] components)
+    {
+        var g = new GameObject(name);
+        g.SetActive(false);
+        if (parent != null) g.transform.SetParent(parent, false);
+        foreach (var t in components) g.AddComponent(t);
+        return g;
+    }
+
+    /// <summary>Fills each empty engine reference of a component (objects, UI, audio) with a blank placeholder.</summary>
+    public static T Wire<T>(T c) where T : Component
+    {
+        if (!placeholders) placeholders = new GameObject("Canvas");
+        for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                Type ft = f.FieldType;
+                if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsNotSerialized || f.GetValue(c) is UnityEngine.Object o && o
+                    || !typeof(UnityEngine.Object).IsAssignableFrom(ft) || ft.Assembly != typeof(GameObject).Assembly) continue;
+                object value;
+                if (ft == typeof(GameObject) || ft == typeof(Transform)) value = Blank(c, f);
+                else if (typeof(Component).IsAssignableFrom(ft)) value = Blank(c, f).AddComponent(ft);
+                else value = Activator.CreateInstance(ft);
+                if (value is GameObject g && ft == typeof(Transform)) value = g.transform;
+                f.SetValue(c, value);
+            }
+        return c;
+    }
+
+    static GameObject Blank(Component c, FieldInfo f)
+    {
+        var g = new GameObject(c.GetType().Name + "." + f.Name);
+        g.transform.SetParent(placeholders.transform, false);
+        return g;
+    }
+
+    /// <summary>Builds the round's scene and activates it; the first frame then runs every Start.</summary>
+    public static GameScene Build()
+    {
+        placeholders = null;
+        var s = new GameScene();
+        new GameObject("EventSystem").AddComponent<EventSystem>();
+
+        s.Manager = Make("ManagerCeter", null, typeof(CtrScore), typeof(ScoreDisplay), typeof(ctrlMenu), typeof(ManagerOption), typeof(Lv_DichCtrl), typeof(GoogleAds), typeof(CtrWepon));
+        s.Score = s.Manager.GetComponent<CtrScore>();
+        s.Score.X_lv = 1;
+        s.Score.HpPlay = 3;
+        s.Score.DataPhico.Phico_1 = 1;
+        s.ODich = Make("ODich");
+        s.Score.onOffDich = s.ODich;
+        var menu = s.Manager.GetComponent<ctrlMenu>();
+        menu.currenMenu = Make("MainMenu", null, typeof(Animator), typeof(CanvasGroup), typeof(RectTransform), typeof(Menudong)).GetComponent<Menudong>();
+        menu.iconBtn = Make("IconPlay", null, typeof(Animator), typeof(RectTransform), typeof(BtnAni)).GetComponent<BtnAni>();
+
+        s.Sound = Make("AudioManager", null, typeof(AudioManager));
+        s.ParInfoGold = Make("ParInfoGold", null, typeof(ParticleSceen));
+
+        // The player's ship: eight planes, each holding its weapons as children (child n is weapon n).
+        s.Player = Make("PlayerWipe", null, typeof(Rigidbody), typeof(CapsuleCollider), typeof(cubeMove), typeof(PChamDich));
+        s.Player.tag = "phico2ong3";
+        s.Player.transform.position = new Vector3(0, 10, 0);
+        s.Player.GetComponent<Rigidbody>().useGravity = false;
+        s.Flight = s.Player.GetComponent<cubeMove>();
+        s.Flight.bound = new Boundary { xMin = -12, xMax = 12, yMin = 4, yMax = 22 };
+        s.Flight.trisPlayer = s.Score;
+        s.LaserPrefab = Host.Prefab("Laser", typeof(SphereCollider), typeof(Rigidbody), typeof(MoveLaser));
+        s.LaserPrefab.GetComponent<SphereCollider>().isTrigger = true;
+        s.LaserPrefab.GetComponent<Rigidbody>().useGravity = false;
+        var laser = s.LaserPrefab.GetComponent<MoveLaser>();
+        laser.uyLuc = 1; laser.speed = 200; laser.timeDead = 2;
+        for (int p = 0; p < s.Planes.Length; p++)
+        {
+            s.Planes[p] = Make("Plane" + p, s.Player.transform);
+            for (int w = 0; w < 7; w++)
+            {
+                var gun = Make("Weapon" + w, s.Planes[p].transform, typeof(WeaponGun)).GetComponent<WeaponGun>();
+                gun.pfBoltLaser = s.LaserPrefab;
+                gun.BoltFire = Host.Prefab("BoltFire");
+                gun.BoltLaser = gun.transform;
+                gun.fireRate = 0.1f;
+            }
+        }
+        s.Pilot = s.Player.GetComponent<PChamDich>();
+        s.Pilot.checkCharacter = s.Planes;
+        s.Pilot.objProtect = Make("Protection", s.Player.transform, typeof(SphereCollider));
+        s.Pilot.objProtect.tag = "Protection";
+        s.Pilot.objProtect.GetComponent<SphereCollider>().isTrigger = true;
+        s.Pilot.objProtect.GetComponent<SphereCollider>().radius = 3;
+        var stick = Make("Joystick", null, typeof(Image));
+        Make("Knob", stick.transform, typeof(Image));
+        s.Stick = stick.AddComponent<Joystick>();
+        s.Flight.joyst = s.Stick;
+
+        s.Camera = Make("Main Camera", null, typeof(UnityEngine.Camera), typeof(forCam2));
+        s.Camera.tag = "MainCamera";
+        s.Camera.transform.position = new Vector3(0, 12, -10);
+        var follow = s.Camera.GetComponent<forCam2>();
+        follow.target = s.Player.transform;
+        follow.layPosPlay = s.Flight;
+        follow.vitrisaoCam = new Vector3(0, 2.5f, -10);
+        follow.SpeedCammera = 4;
+
+        // The map: tiles laid under "BgUp", a boss spawner on "Boss", enemy spawners under "ODich".
+        s.BgUp = Make("BgUp", null, typeof(TileManager_tha));
+        s.Tiles = s.BgUp.GetComponent<TileManager_tha>();
+        s.Tiles.tilePrefabs = new GameObject[27];
+        for (int i = 0; i < s.Tiles.tilePrefabs.Length; i++) s.Tiles.tilePrefabs[i] = Host.Prefab("Tile" + i);
+        s.BoxBos = Make("BoxBos");
+        s.CenterO = Make("CenterO", s.Player.transform);
+        s.CenterO.transform.localPosition = new Vector3(0, 0, 60);
+        s.Boss = Make("Boss", null, typeof(XoDichBoss));
+        var bossSpawn = s.Boss.GetComponent<XoDichBoss>();
+        bossSpawn.boxBos = s.BoxBos;
+        bossSpawn.certerO = s.CenterO.transform;
+
+        s.EnemyPrefab = Host.Prefab("Enemy", typeof(BoxCollider), typeof(Rigidbody), typeof(movithang), typeof(bosCtrSup), typeof(ememy));
+        var smoke = s.EnemyPrefab.GetComponent<bosCtrSup>();
+        smoke.objRendMateri = s.EnemyPrefab;
+        s.EnemyPrefab.AddComponent<MeshRenderer>();
+        smoke.material = new[] { new Material(), new Material() };
+        smoke.roiChay = Host.Prefab("Smoke");
+        s.EnemyPrefab.tag = "Dich";
+        s.EnemyPrefab.GetComponent<BoxCollider>().isTrigger = true;
+        s.EnemyPrefab.GetComponent<BoxCollider>().size = new Vector3(4, 4, 4);
+        s.EnemyPrefab.GetComponent<Rigidbody>().useGravity = false;
+        var enemy = s.EnemyPrefab.GetComponent<ememy>();
+        enemy.HpEmemy = 3; enemy.vangEmy = 5; enemy.SpeelEmemy = 5; enemy.sleepLook = 1;
+        enemy.prefabNo = enemy.prefabNoTemp = Host.Prefab("Explosion");
+        var spawner = Make("Spawner", s.ODich.transform, typeof(XoDich)).GetComponent<XoDich>();
+        spawner.XuatEmemy = spawner.XuatEmemy2 = spawner.XuatEmemy3 = spawner.XuatEmemy4 = spawner.XuatEmemy5 = s.EnemyPrefab;
+        spawner.enemyTranf = s.CenterO.transform;
+        spawner.enmyRate = 2;
+
+        foreach (var root in new[] { s.Manager, s.Sound, s.ParInfoGold, s.Player, stick, s.Camera, s.BgUp, s.Boss, s.ODich, s.BoxBos, s.CenterO, menu.currenMenu.gameObject, menu.iconBtn.gameObject })
+            foreach (var c in root.GetComponentsInChildren<MonoBehaviour>(true)) Wire(c);
+        foreach (var prefab in new[] { s.EnemyPrefab, s.LaserPrefab })
+            foreach (var c in prefab.GetComponents<MonoBehaviour>()) Wire(c);
+        foreach (var root in new[] { s.Manager, s.Sound, s.ParInfoGold, stick, s.Camera, s.BgUp, s.Boss, s.ODich, s.BoxBos, s.CenterO, menu.currenMenu.gameObject, menu.iconBtn.gameObject, s.Player })
+        {
+            root.SetActive(true);
+            foreach (Transform child in root.transform) child.gameObject.SetActive(true);
+        }
+        foreach (var plane in s.Planes)
+            foreach (Transform weapon in plane.transform) weapon.gameObject.SetActive(false);
+        s.Pilot.objProtect.SetActive(false);
+        return s;
+    }
+}
