@@ -64,13 +64,14 @@ public class GameScene
         var s = new GameScene();
         new GameObject("EventSystem").AddComponent<EventSystem>();
 
-        s.Manager = Make("ManagerCeter", null, typeof(CtrScore), typeof(ScoreDisplay), typeof(ctrlMenu), typeof(ManagerOption), typeof(Lv_DichCtrl), typeof(GoogleAds), typeof(CtrWepon));
+        s.Manager = Make("ManagerCeter", null, typeof(CtrScore), typeof(ScoreDisplay), typeof(ctrlMenu), typeof(ManagerOption), typeof(Lv_DichCtrl), typeof(GoogleAds), typeof(CtrWepon), typeof(FbHolder));
         s.Score = s.Manager.GetComponent<CtrScore>();
         s.Score.X_lv = 1;
         s.Score.HpPlay = 3;
         s.Score.DataPhico.Phico_1 = 1;
         s.ODich = Make("ODich");
         s.Score.onOffDich = s.ODich;
+        s.Manager.GetComponent<FbHolder>().UIFbUserName = Make("FbUserName", null, typeof(Text));
         var menu = s.Manager.GetComponent<ctrlMenu>();
         menu.currenMenu = Make("MainMenu", null, typeof(Animator), typeof(CanvasGroup), typeof(RectTransform), typeof(Menudong)).GetComponent<Menudong>();
         menu.iconBtn = Make("IconPlay", null, typeof(Animator), typeof(RectTransform), typeof(BtnAni)).GetComponent<BtnAni>();
@@ -158,7 +159,7 @@ public class GameScene
             foreach (var c in root.GetComponentsInChildren<MonoBehaviour>(true)) Wire(c);
         foreach (var prefab in new[] { s.EnemyPrefab, s.LaserPrefab })
             foreach (var c in prefab.GetComponents<MonoBehaviour>()) Wire(c);
-        foreach (var root in new[] { s.Manager, s.Sound, s.ParInfoGold, stick, s.Camera, s.BgUp, s.Boss, s.ODich, s.BoxBos, s.CenterO, menu.currenMenu.gameObject, menu.iconBtn.gameObject, s.Player })
+        foreach (var root in new[] { s.Manager, s.Manager.GetComponent<FbHolder>().UIFbUserName, s.Sound, s.ParInfoGold, stick, s.Camera, s.BgUp, s.Boss, s.ODich, s.BoxBos, s.CenterO, menu.currenMenu.gameObject, menu.iconBtn.gameObject, s.Player })
         {
             root.SetActive(true);
             foreach (Transform child in root.transform) child.gameObject.SetActive(true);
