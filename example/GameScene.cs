@@ -150,6 +150,24 @@ public class GameScene
         var enemy = s.EnemyPrefab.GetComponent<ememy>();
         enemy.HpEmemy = 3; enemy.vangEmy = 5; enemy.SpeelEmemy = 5; enemy.sleepLook = 1;
         enemy.prefabNo = enemy.prefabNoTemp = Host.Prefab("Explosion");
+        // The bosses the map calls by number, loaded from Resources as the game's boss prefabs are.
+        for (int i = 0; i <= 28; i++)
+        {
+            var b = Host.Prefab("Boss" + i, typeof(BoxCollider), typeof(Rigidbody), typeof(Ai_followZ), typeof(ememy));
+            b.tag = "BossDich";
+            b.GetComponent<BoxCollider>().isTrigger = true;
+            b.GetComponent<BoxCollider>().size = new Vector3(8, 8, 8);
+            b.GetComponent<Rigidbody>().useGravity = false;
+            var keepAhead = b.GetComponent<Ai_followZ>();
+            keepAhead.ememyPos = new Vector3(0, 10, 50);
+            keepAhead.tocDoFollowZ = 2;
+            var boss = b.GetComponent<ememy>();
+            boss.IsBoss = true; boss.MaBoss = i; boss.HpEmemy = 60; boss.SpeelEmemy = 0; boss.vangEmy = 50;
+            boss.prefabNo = boss.prefabNoTemp = enemy.prefabNo;
+            boss.CauDonDich = Host.Prefab("Sweeper");
+            foreach (var c in b.GetComponents<MonoBehaviour>()) Wire(c);
+            Resources.Register("DichPrefab/LoadBoss", b);
+        }
         var spawner = Make("Spawner", s.ODich.transform, typeof(XoDich)).GetComponent<XoDich>();
         spawner.XuatEmemy = spawner.XuatEmemy2 = spawner.XuatEmemy3 = spawner.XuatEmemy4 = spawner.XuatEmemy5 = s.EnemyPrefab;
         spawner.enemyTranf = s.CenterO.transform;

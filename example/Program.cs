@@ -18,19 +18,19 @@ public static class Program
         Host.Step(0.5f);
         Report("Play pressed", scene);
 
-        // Hold the fire button for three seconds, then release it and fly on.
+        // A minute of flight: every ten seconds, hold the fire button for three seconds, then let it recharge.
         var shots = new System.Collections.Generic.HashSet<MoveLaser>();
-        Input.SetMouseButton(0, true);
-        for (int i = 0; i < 180; i++)
+        for (int t = 10; t <= 60; t += 10)
         {
-            Host.Frame();
-            shots.UnionWith(UnityEngine.Object.FindObjectsOfType<MoveLaser>());
+            for (int frame = 0; frame < 600; frame++)
+            {
+                Input.SetMouseButton(0, frame < 180);
+                Host.Frame();
+                shots.UnionWith(UnityEngine.Object.FindObjectsOfType<MoveLaser>());
+            }
+            Report(t + " s", scene);
         }
-        Report("firing", scene);
         Console.WriteLine($"shots fired: {shots.Count}");
-        Input.SetMouseButton(0, false);
-        Host.Step(10f);
-        Report("10 s later", scene);
 
         foreach (var e in Host.Errors) Console.WriteLine("error: " + e);
         Console.WriteLine(Host.Errors.Count == 0 ? "no errors logged" : Host.Errors.Count + " errors logged");
@@ -42,6 +42,8 @@ public static class Program
         Console.WriteLine($"{when}: state {CtrScore.startGame}, score {c.score}, gold {c.gold}, lives {c.HpPlay}, " +
             $"level {c.capDoX} x {c.X_lv}, energy {c.energy:F0}, map {s.Tiles.lastRefabsIdenx}, lapdiem {s.Tiles.lapdiem}, " +
             $"player z {s.Player.transform.position.z:F0}, enemies {GameObject.FindGameObjectsWithTag("Dich").Length}, " +
-            $"kills {c.EnemyDie2}, ODich {(s.ODich.activeSelf ? "on" : "off")}");
+            $"shots in flight {UnityEngine.Object.FindObjectsOfType<MoveLaser>().Length}, kills {c.EnemyDie2}, ODich {(s.ODich.activeSelf ? "on" : "off")}" +
+            (s.BoxBos.transform.childCount > 0 && s.BoxBos.transform.GetChild(0).GetComponent<ememy>() is ememy boss
+                ? $", boss {boss.name} HP {boss.HpEmemy:F0} at {boss.transform.position.z - s.Player.transform.position.z:F0} ahead" : ""));
     }
 }
