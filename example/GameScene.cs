@@ -127,7 +127,7 @@ public class GameScene
         // The map: tiles laid under "BgUp", a boss spawner on "Boss", enemy spawners under "ODich".
         s.BgUp = Make("BgUp", null, typeof(TileManager_tha));
         s.Tiles = s.BgUp.GetComponent<TileManager_tha>();
-        s.Tiles.tilePrefabs = new GameObject[27];
+        s.Tiles.tilePrefabs = new GameObject[32];
         for (int i = 0; i < s.Tiles.tilePrefabs.Length; i++) s.Tiles.tilePrefabs[i] = Host.Prefab("Tile" + i);
         s.BoxBos = Make("BoxBos");
         s.CenterO = Make("CenterO", s.Player.transform);

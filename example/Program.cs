@@ -18,9 +18,9 @@ public static class Program
         Host.Step(0.5f);
         Report("Play pressed", scene);
 
-        // A minute of flight: every ten seconds, hold the fire button for three seconds, then let it recharge.
+        // Two minutes of flight: every ten seconds, hold the fire button for three seconds, then let it recharge.
         var shots = new System.Collections.Generic.HashSet<MoveLaser>();
-        for (int t = 10; t <= 60; t += 10)
+        for (int t = 10; t <= 120; t += 10)
         {
             for (int frame = 0; frame < 600; frame++)
             {
@@ -31,6 +31,13 @@ public static class Program
             Report(t + " s", scene);
         }
         Console.WriteLine($"shots fired: {shots.Count}");
+        Console.WriteLine($"win table {(scene.Score.WinMapHere.activeSelf ? "shown" : "hidden")}, banked gold {scene.Score.goldIn}, " +
+            $"banked score {scene.Score.scoreIn}, bosses beaten up to {scene.Score.BosWin.indexWin}, ads shown {scene.Manager.GetComponent<GoogleAds>().adsShown.Count}");
+
+        // The win table's continue button, then on into the next part of the map.
+        scene.Tiles.click_tieptuc();
+        Host.Step(20f);
+        Report("continued, 20 s", scene);
 
         foreach (var e in Host.Errors) Console.WriteLine("error: " + e);
         Console.WriteLine(Host.Errors.Count == 0 ? "no errors logged" : Host.Errors.Count + " errors logged");
