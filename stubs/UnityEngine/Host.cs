@@ -34,7 +34,7 @@ namespace UnityEngine
             pendingScene = null; fixedAccumulator = 0; inFrame = false;
             Time.ResetClock(); Input.ResetAll(); Resources.Clear();
             SceneManagement.SceneManager.activeName = "Main";
-            AudioListener.pause = false; AudioListener.volume = 1;
+            AudioListener.pause = false; AudioListener.volume = 1; Application.isQuitting = false;
             EventSystems.EventSystem.current = null;
         }
 

@@ -100,7 +100,7 @@ namespace UnityEngine
             }
             set => dataPath = value;
         }
-        public static bool isQuitting { get; private set; }
+        public static bool isQuitting { get; internal set; }
         public static void Quit() => isQuitting = true;
         public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
         public static bool isMobilePlatform => false;
