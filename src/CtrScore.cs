@@ -1055,6 +1055,7 @@ public class CtrScore : MonoBehaviour
         }
         else
         {
+            startGame = 1;
             xulyWinLose("WinSauOver");
         }
     }

@@ -74,8 +74,9 @@ public class PChamDich : MonoBehaviour
     }
 
     /// <summary>
-    /// An enemy ramming the player costs a life and hurts the enemy. With the shield on, the
-    /// shield takes the ram instead (ememy.chamProtestM).
+    /// An enemy ramming the player costs a life and hurts the enemy; so does an enemy shell whose
+    /// own script takes no life (moviDanSamacIII and rocketSamacEme take it themselves). With the
+    /// shield on, the shield takes the ram instead (ememy.chamProtestM).
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
@@ -84,6 +85,11 @@ public class PChamDich : MonoBehaviour
         {
             xulCham2();
             dich.chamPhicoM();
+        }
+        else if (!objProtect.activeSelf && (other.GetComponent<Rocket2>() || other.GetComponent<chamTruSmIII>()
+            || other.GetComponent<ScaleAuto>() || other.GetComponent<danHit17>()))
+        {
+            CtrScore.InsCtrScore.AddChamPlayer(-1);
         }
     }
 
