@@ -345,6 +345,8 @@ namespace UnityEngine
             if (src == null) return original;
             var map = new Dictionary<Object, Object>();
             GameObject copy = CloneTree(src, map);
+            // Fields first, so the position and rotation given below are not overwritten by the original's.
+            foreach (var pair in map.ToArray()) if (pair.Value is Component c) CopyFields(pair.Key, c, map);
             copy.name = src.name + "(Clone)";
             Transform t = copy.transform;
             if (parent != null)
@@ -355,7 +357,6 @@ namespace UnityEngine
             else if (!pos.HasValue) { t.localPosition = src.transform.position; t.localRotation = src.transform.rotation; }
             if (pos.HasValue) t.position = pos.Value;
             if (rot.HasValue) t.rotation = rot.Value;
-            foreach (var pair in map.ToArray()) if (pair.Value is Component c) CopyFields(pair.Key, c, map);
             foreach (var g in t.Subtree().Select(x => x.gameObject).ToArray()) objects.Add(g);
             if (copy.activeInHierarchy) ActiveChanged(copy, false);
             return map[original];
