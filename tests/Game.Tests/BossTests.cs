@@ -89,6 +89,12 @@ public class BossTests : GameTest
         Assert.Empty(Host.Errors);
     }
 
+    static GameObject[] Kids(GameObject parent, int n, params Type[] scripts) =>
+        Enumerable.Range(0, n).Select(i => GameScene.Make("W" + i, parent.transform, scripts)).ToArray();
+
+    static bool On(params GameObject[] kids) => kids.All(k => k.activeSelf);
+    static bool Off(params GameObject[] kids) => kids.All(k => !k.activeSelf);
+
     /// <summary>A boss as the map spawns it, in front of the player after Play, the waves off: body, ememy and its scripts.</summary>
     static GameObject Boss(GameScene s, string name, params Type[] scripts)
     {
@@ -134,6 +140,235 @@ public class BossTests : GameTest
         boss.HpEmemy = 20;
         boss.xulychamB(100);
         Assert.Equal(20, boss.HpEmemy);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void BossWeaponGroupsTakeTurnsWithARestBetween()
+    {
+        var s = Round();
+        var b = Boss(s, "Boss", typeof(AutoWeapBos));
+        var w = Kids(b, 3);
+        var cycle = b.GetComponent<AutoWeapBos>();
+        cycle.LayChild = 3; cycle.TimeChangeMode = 2; cycle.timeNghi = 1;
+        WaveTests.Go(b);
+        Host.Step(0.5f);
+        Assert.True(On(w[0]) && Off(w[1], w[2]));
+        Host.Step(2);
+        Assert.True(Off(w));
+        Host.Step(1);
+        Assert.True(On(w[1]) && Off(w[0], w[2]));
+        Host.Step(3);
+        Assert.True(On(w[2]) && Off(w[0], w[1]));
+        Host.Step(3);
+        Assert.True(On(w[0]) && Off(w[1], w[2]));
+        s.Score.HpPlay = 0;
+        Host.Frame();
+        Assert.True(Off(w));
+        s.Score.HpPlay = 3;
+        b.GetComponent<ememy>().HpEmemy = 0;
+        Host.Step(0.5f);
+        Assert.True(Off(w));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void Boss09ChangesWeaponForEachFifthOfItsHealth()
+    {
+        var s = Round();
+        var b = Boss(s, "Boss09", typeof(Ai_Boss09));
+        var turret = GameScene.Make("Turret", b.transform, typeof(Ai_WeaponB));
+        turret.SetActive(true);
+        var gates = GameScene.Make("Gates", turret.transform);
+        gates.SetActive(true);
+        var g = Kids(gates, 4);
+        var blink = GameScene.Make("Blink", turret.transform);
+        var beam = Kids(blink, 1)[0];
+        WaveTests.Go(b);
+        var boss = b.GetComponent<ememy>();
+        Host.Step(1);
+        Assert.True(Off(g));
+
+        boss.LineLaseAtt(10);
+        Host.Step(0.6f);
+        Assert.True(On(g[0], g[1]));
+        boss.LineLaseAtt(20);
+        Host.Frame();
+        Assert.Equal(1, turret.GetComponent<Ai_WeaponB>().angleSpeed);
+        boss.LineLaseAtt(20);
+        Host.Frame();
+        Assert.True(Off(gates) && On(blink));
+        Host.Step(2.5f);
+        Assert.True(On(beam));
+        boss.LineLaseAtt(47);
+        Host.Step(5.5f);
+        Assert.Equal(2, TileManager_tha.bossdir);
+        Assert.Empty(Host.Errors);
+    }
+
+    static int Count(string name) => UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
+
+    [Theory]
+    [InlineData(typeof(AiBoss))]
+    [InlineData(typeof(Ai_BossSamacIII))]
+    [InlineData(typeof(Ai_boss_dis))]
+    [InlineData(typeof(ai_BosDisxanh))]
+    [InlineData(typeof(ai_Bos06))]
+    [InlineData(typeof(Ai_TheSea))]
+    [InlineData(typeof(ai_12Ham))]
+    [InlineData(typeof(Ai_f55bos))]
+    [InlineData(typeof(Ai_RoboBan))]
+    [InlineData(typeof(Ai_ufi24))]
+    [InlineData(typeof(ai_ufi24b))]
+    [InlineData(typeof(Ai_Nhom))]
+    [InlineData(typeof(Ai_sup15))]
+    [InlineData(typeof(ai_ChayHoiHp))]
+    [InlineData(typeof(AutoWeaChild))]
+    [InlineData(typeof(AutoWeapBos_sup))]
+    [InlineData(typeof(AutoWeapBos_sup2))]
+    [InlineData(typeof(AutoWeaSup22))]
+    [InlineData(typeof(aiWeaponBoss12))]
+    [InlineData(typeof(BosWeaponCtrl))]
+    [InlineData(typeof(auto_weaponB2in1))]
+    [InlineData(typeof(Ai_WeaponB))]
+    [InlineData(typeof(BaoveHpEme))]
+    [InlineData(typeof(BosAtta))]
+    [InlineData(typeof(Xo_SupfBos15))]
+    [InlineData(typeof(cumXoSupBos17))]
+    [InlineData(typeof(SupBos18))]
+    [InlineData(typeof(aiBaoveBoss))]
+    [InlineData(typeof(xoDich_bankinh))]
+    [InlineData(typeof(danHit17))]
+    [InlineData(typeof(ScaleAuto))]
+    [InlineData(typeof(bosCtrSup))]
+    [InlineData(typeof(elice))]
+    public void EachBossScriptActsFromItsStart(Type script)
+    {
+        var s = Round();
+        var b = Boss(s, script.Name, script);
+        var e = b.GetComponent<ememy>();
+        Vector3 from = b.transform.position;
+        Func<bool> did = () => b && b.transform.position != from;
+        float hit = 0, seconds = 2.5f;
+        GameObject[] w = Kids(b, 4);
+        Func<bool> turned = () => Off(w[0]) && On(w[1]);
+        switch (b.GetComponent(script))
+        {
+            case AiBoss a: a.khoancachTienToi = 30; a.KhoancachRutLui = 10; a.speedTien = a.SpeedLuisau = 1; break;
+            case Ai_BossSamacIII a:
+                foreach (var line in Kids(w[0], 2, typeof(LineRenderer), typeof(LineGunEnemy))) line.SetActive(true);
+                Kids(w[0], 1);
+                Kids(w[1], 1); Kids(w[2], 1); Kids(b, 1);
+                a.danDichSamac3 = Host.Prefab("Shell", typeof(CapsuleCollider), typeof(moviDanSamacIII));
+                a.danDichSamac3.GetComponent<moviDanSamacIII>().enabled = false;
+                Host.Prefab("Trail").transform.SetParent(a.danDichSamac3.transform);
+                a.rocketSamac3 = Host.Prefab("Rocket", typeof(CapsuleCollider), typeof(Animator), typeof(rocketSamacEme));
+                a.rocketSamac3.GetComponent<rocketSamacEme>().enabled = false;
+                a.GunHUng = Host.Prefab("Flash");
+                a.speedDan = 10; a.timeDan = a.timeRock = 2;
+                hit = 5;
+                did = () => Count("Flash(Clone)") == 2 && UnityEngine.Object.FindObjectsOfType<moviDanSamacIII>().Count(d => d.enabled && !d.transform.parent) == 2;
+                break;
+            case Ai_boss_dis a: a.tocDoFollowZ = 2; break;
+            case ai_BosDisxanh a: a.tocDoFollowZ = 2; break;
+            case ai_Bos06 a:
+                a.tocDoFollowZ = 2;
+                var rotate = b.AddComponent<CtrlWeapon_06>();
+                rotate.LayChild = 4; rotate.startTime = 0.5f; rotate.timeChangeWeapon = 0.5f;
+                b.AddComponent<LineRenderer>();
+                b.AddComponent<LineDinhVi>();
+                did = () => b.transform.position != from && On(w[0], w[1]) && On(w[2]) != On(w[3]);
+                break;
+            case Ai_TheSea a:
+                var sub = b.AddComponent<SuppBos19_sea>();
+                sub.supBos19 = Host.Prefab("Sub19"); sub.posSupBos19 = b.transform; sub.enmyRate = 1;
+                hit = 35;
+                did = () => On(w[3]) && Off(w[0], w[1], w[2]) && Count("Sub19(Clone)") == 3;
+                break;
+            case ai_12Ham a: a.tocDoFollowZ = 2; break;
+            case Ai_f55bos a: a.tocDoFollowZ = 2; break;
+            case Ai_RoboBan a: a.tocDoFollowZ = 2; a.ememyPos = new Vector3(0, 4, 40); break;
+            case Ai_ufi24 a: a.isDich24a = true; a.tocDoXY = 2; break;
+            case ai_ufi24b a:
+                a.Uf24_left = true; a.sautime = 1; a.tocDoXY = 2; a.tienvePlay = 0.1f; a.changerPos = new Vector3(0, 5, 40);
+                var waves = b.AddComponent<DichAttack>();
+                waves.F_Dich24a = Host.Prefab("F24"); waves.uF_ememy24b = Host.Prefab("U24", typeof(ai_ufi24b));
+                waves.enemygun_f = b.transform; waves.rateEmemy = 0.4f;
+                did = () => b.transform.position != from && Count("F24(Clone)") == 2;
+                break;
+            case Ai_Nhom a:
+                GameScene.Make("17B_UF440(Clone)", s.BoxBos.transform).SetActive(true);
+                a.tagerSpeedZ = 2; a.Pos_Kc = new Vector3(0, 5, 40);
+                break;
+            case Ai_sup15 a: a.supYZX = 1; a.tocDoFollowZ = 2; GameScene.Make("CubeY").SetActive(true); break;
+            case ai_ChayHoiHp a:
+                var keep = b.AddComponent<Ai_followZ>();
+                keep.tocDoFollowZ = 2; keep.ememyPos = new Vector3(0, 0, 100);
+                hit = 80;
+                did = () => keep.ememyPos.z > 150;
+                break;
+            case AutoWeaChild a: a.LayChild = 3; a.TimeChangeMode = 2; a.timeNghi = 0.25f; did = turned; break;
+            case AutoWeapBos_sup a: a.LayChild = 3; a.TimeChangeMode = 2; a.timeNghi = 0.25f; did = turned; break;
+            case AutoWeapBos_sup2 a: a.LayChild = 3; a.TimeChangeMode = 2; a.timeNghi = 0.25f; did = turned; break;
+            case AutoWeaSup22 a:
+                // This group sits on a child of the boss: it reads its parent's ememy.
+                UnityEngine.Object.DestroyImmediate(a);
+                w[0].SetActive(true);
+                var group = w[0].AddComponent<AutoWeaSup22>();
+                group.LayChild = 3; group.TimeChangeMode = 2; group.timeNghi = 0.25f;
+                var sw = Kids(w[0], 3);
+                did = () => Off(sw[0]) && On(sw[1]);
+                break;
+            case aiWeaponBoss12 a: a.waitChange = 2; did = turned; break;
+            case BosWeaponCtrl a: a.timeDead = 2; a.ObjOpen = GameScene.Make("Open"); did = () => !b && a.ObjOpen.activeSelf; break;
+            case auto_weaponB2in1 a: hit = 60; did = turned; break;
+            case Ai_WeaponB a: a.angleQuay = 30; a.angleSpeed = 2; did = () => b.transform.rotation != Quaternion.identity; break;
+            case BaoveHpEme a:
+                b.AddComponent<AutoWeapBos>().LayChild = 2;
+                hit = 80;
+                did = () => On(w[2]);
+                break;
+            case BosAtta a: a.eme_1 = Host.Prefab("Minion"); a.viTriDich = b.transform; a.enmyRate = 1; did = () => Count("Minion(Clone)") == 2; break;
+            case Xo_SupfBos15 a: a.Sup15 = Host.Prefab("Sup15"); a.posSup15 = b.transform; did = () => b.transform.Find("Sup15(Clone)"); break;
+            case cumXoSupBos17 a:
+                var uf = GameScene.Make("17B_UF440(Clone)", s.BoxBos.transform);
+                Kids(uf, 1)[0].SetActive(true);
+                uf.SetActive(true);
+                a.Sup17 = Host.Prefab("Sup17"); a.posSup17 = b.transform;
+                did = () => b.transform.Find("Sup17(Clone)");
+                break;
+            case SupBos18 a: a.supBos18 = Host.Prefab("Sup18"); a.posSup18 = b.transform; a.enmyRate = 1; seconds = 6.5f; did = () => Count("Sup18(Clone)") == 2; break;
+            case aiBaoveBoss a:
+                GameScene.Make("22robotCau_bos(Clone)", s.BoxBos.transform).SetActive(true);
+                a.kieuVong = 1; a.tocDoFollowZ = 2; a.bienDoSinCos = 2; a.speedSinCos = 2;
+                break;
+            case xoDich_bankinh a: a.vatCang_Prefa = Host.Prefab("Mine"); did = () => Count("Mine(Clone)") == 3; break;
+            case danHit17 a: a.RateLook = 1; break;
+            case ScaleAuto a:
+                b.AddComponent<SphereCollider>();
+                a.scaleSpeed = new Vector3(0.01f, 0.01f, 0.01f); a.timeLife = 2; a.ParaTuHuy = Host.Prefab("Puff");
+                did = () => !b && Count("Puff(Clone)") == 1;
+                break;
+            case bosCtrSup a:
+                e.IsBoss = false;
+                b.AddComponent<movithang>();
+                b.AddComponent<MeshRenderer>();
+                a.objRendMateri = b; a.roiChay = Host.Prefab("Smoke"); a.material = new[] { new Material(), new Material() };
+                hit = 100;
+                did = () => b.transform.Find("Smoke(Clone)") && b.GetComponent<Renderer>().sharedMaterial == a.material[1];
+                seconds = 1;
+                break;
+            case elice a:
+                foreach (var path in new[] { "XepHinh/a", "XepHinh/b", "XepHinh/C" }) Resources.Register(path, Host.Prefab(path.Substring(8)));
+                a.numberOfObjects = 6; a.LoaiVatLieu = 3; a.radius = 2;
+                did = () => Count("a(Clone)") == 2 && Count("b(Clone)") == 2 && Count("C(Clone)") == 2;
+                break;
+        }
+        WaveTests.Go(b);
+        Host.Frame();
+        if (hit > 0) e.LineLaseAtt((int)hit);
+        Host.Step(seconds);
+        Assert.True(did(), script.Name + " did nothing");
         Assert.Empty(Host.Errors);
     }
 }
