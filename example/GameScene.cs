@@ -64,13 +64,16 @@ public class GameScene
         var s = new GameScene();
         new GameObject("EventSystem").AddComponent<EventSystem>();
 
-        s.Manager = Make("ManagerCeter", null, typeof(CtrScore), typeof(ScoreDisplay), typeof(ctrlMenu), typeof(ManagerOption), typeof(Lv_DichCtrl), typeof(GoogleAds), typeof(CtrWepon), typeof(FbHolder));
+        s.Manager = Make("ManagerCeter", null, typeof(CtrScore), typeof(ScoreDisplay), typeof(ctrlMenu), typeof(ManagerOption), typeof(Lv_DichCtrl), typeof(GoogleAds), typeof(FbHolder));
         s.Score = s.Manager.GetComponent<CtrScore>();
         s.Score.X_lv = 1;
         s.Score.HpPlay = 3;
         s.Score.DataPhico.Phico_1 = 1;
         s.ODich = Make("ODich");
         s.Score.onOffDich = s.ODich;
+        var weapons = Make("CtrlManager", null, typeof(CtrWepon));
+        s.Score.chopImgGold = Make("ChopImgGold", null, typeof(Image), typeof(Tutorial_Btn));
+        s.Score.chopImgGold.GetComponent<Tutorial_Btn>().ColorRate = 0.25f;
         s.Manager.GetComponent<FbHolder>().UIFbUserName = Make("FbUserName", null, typeof(Text));
         var menu = s.Manager.GetComponent<ctrlMenu>();
         menu.currenMenu = Make("MainMenu", null, typeof(Animator), typeof(CanvasGroup), typeof(RectTransform), typeof(Menudong)).GetComponent<Menudong>();
@@ -84,6 +87,7 @@ public class GameScene
         s.Player.tag = "phico2ong3";
         s.Player.transform.position = new Vector3(0, 10, 0);
         s.Player.GetComponent<Rigidbody>().useGravity = false;
+        s.Player.GetComponent<CapsuleCollider>().isTrigger = true;
         s.Flight = s.Player.GetComponent<cubeMove>();
         s.Flight.bound = new Boundary { xMin = -12, xMax = 12, yMin = 4, yMax = 22 };
         s.Flight.trisPlayer = s.Score;
@@ -173,11 +177,13 @@ public class GameScene
         spawner.enemyTranf = s.CenterO.transform;
         spawner.enmyRate = 2;
 
-        foreach (var root in new[] { s.Manager, s.Sound, s.ParInfoGold, s.Player, stick, s.Camera, s.BgUp, s.Boss, s.ODich, s.BoxBos, s.CenterO, menu.currenMenu.gameObject, menu.iconBtn.gameObject })
+        var roots = new[] { s.Manager, weapons, s.Score.chopImgGold, s.Manager.GetComponent<FbHolder>().UIFbUserName, s.Sound, s.ParInfoGold, stick,
+            s.Camera, s.BgUp, s.Boss, s.ODich, s.BoxBos, menu.currenMenu.gameObject, menu.iconBtn.gameObject, s.Player };
+        foreach (var root in roots)
             foreach (var c in root.GetComponentsInChildren<MonoBehaviour>(true)) Wire(c);
         foreach (var prefab in new[] { s.EnemyPrefab, s.LaserPrefab })
             foreach (var c in prefab.GetComponents<MonoBehaviour>()) Wire(c);
-        foreach (var root in new[] { s.Manager, s.Manager.GetComponent<FbHolder>().UIFbUserName, s.Sound, s.ParInfoGold, stick, s.Camera, s.BgUp, s.Boss, s.ODich, s.BoxBos, s.CenterO, menu.currenMenu.gameObject, menu.iconBtn.gameObject, s.Player })
+        foreach (var root in roots)
         {
             root.SetActive(true);
             foreach (Transform child in root.transform) child.gameObject.SetActive(true);
@@ -185,6 +191,7 @@ public class GameScene
         foreach (var plane in s.Planes)
             foreach (Transform weapon in plane.transform) weapon.gameObject.SetActive(false);
         s.Pilot.objProtect.SetActive(false);
+        foreach (var panel in new[] { s.Score.onOffImagOver, s.Score.onoffConti, s.Score.WinMapHere, s.Score.fireWorks }) panel.SetActive(false);
         return s;
     }
 }

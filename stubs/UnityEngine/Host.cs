@@ -346,7 +346,6 @@ namespace UnityEngine
             var map = new Dictionary<Object, Object>();
             GameObject copy = CloneTree(src, map);
             // Fields first, so the position and rotation given below are not overwritten by the original's.
-            foreach (var pair in map.ToArray()) if (pair.Value is Component c) CopyFields(pair.Key, c, map);
             copy.name = src.name + "(Clone)";
             foreach (var pair in map.ToArray()) if (pair.Value is Component c) CopyFields(pair.Key, c, map);
             Transform t = copy.transform;

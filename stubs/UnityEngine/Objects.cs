@@ -14,6 +14,8 @@ namespace UnityEngine
     public class Object
     {
         [NonSerialized] internal bool destroyed;
+        [NonSerialized] readonly int id = ++created;
+        static int created;
         [NonSerialized] string ownName;
         public HideFlags hideFlags;
 
@@ -23,7 +25,7 @@ namespace UnityEngine
             set { if (this is Component c && c.gameObject is object) c.gameObject.name = value; else ownName = value; }
         }
 
-        public int GetInstanceID() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
+        public int GetInstanceID() => id;
 
         // As in the engine, a destroyed object compares equal to null.
         static bool Alive(Object o) => o is object && !o.destroyed;

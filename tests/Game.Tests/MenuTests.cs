@@ -18,8 +18,6 @@ public abstract class MenuTest : GameTest
     protected static GameScene Scene()
     {
         var s = GameScene.Build();
-        s.Score.chopImgGold.AddComponent<Image>();
-        s.Score.chopImgGold.AddComponent<Tutorial_Btn>().ColorRate = 0.25f;
         var list = new GameObject("CanvasBtnLeft").AddComponent<ListBtnCtrl>();
         for (int i = 0; i < 6; i++)
         {
@@ -28,7 +26,7 @@ public abstract class MenuTest : GameTest
             if (i % 2 == 0) g.AddComponent<Button>();
             else for (int k = 0; k < 3; k++) new GameObject("Option" + k).transform.SetParent(g.transform, false);
         }
-        s.Manager.GetComponent<CtrWepon>().layBtb = list;
+        CtrWepon.InsCtrWeapon.layBtb = list;
         var sound = s.Sound.GetComponent<AudioManager>();
         sound.sli_volMusi.onValueChanged.AddListener(sound.setMusic);
         sound.sli_volEf.onValueChanged.AddListener(sound.setEfx);

@@ -7,17 +7,11 @@ using Xunit;
 /// <summary>The end of a round: getting hit, game over and continue, a boss win, and the ads they pace.</summary>
 public class RoundEndTests : GameTest
 {
-    /// <summary>A round in play, its result panels hidden as the scene holds them, and no waves: only the
-    /// enemies a test sends.</summary>
+    /// <summary>A round in play with no waves: only the enemies a test sends.</summary>
     static GameScene Play()
     {
         var s = Round();
         UnityEngine.Object.Destroy(s.ODich.GetComponentInChildren<XoDich>(true).gameObject);
-        s.Score.chopImgGold = GameScene.Make("ChopGold", null, typeof(Image), typeof(Tutorial_Btn));
-        s.Score.chopImgGold.GetComponent<Tutorial_Btn>().ColorRate = 0.5f;
-        s.Score.chopImgGold.SetActive(true);
-        foreach (var panel in new[] { s.Score.onOffImagOver, s.Score.onoffConti, s.Score.WinMapHere, s.Score.fireWorks })
-            panel.SetActive(false);
         s.Pilot.BtnPlay();
         Host.Frame();
         return s;
@@ -202,7 +196,7 @@ public class RoundEndTests : GameTest
         s.Score.GolHoiSinh = 100;
         Over(s);
         s.Score.BtnContinue();
-        Host.Step(0.6f);
+        Host.Step(0.3f);
 
         Assert.True(s.ParInfoGold.GetComponent<ParticleSceen>().parNotGold.isPlaying);
         Assert.Equal(150, s.Score.chopImgGold.GetComponent<Image>().color.a * 255, 1);

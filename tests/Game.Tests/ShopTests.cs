@@ -127,7 +127,8 @@ public class ShopTests : MenuTest
             ListBtnCtrl.InsListCtrl.SelectionFar, ListBtnCtrl.InsListCtrl.SelectionChil, File.Exists(SaveFile));
         string before = state();
 
-        s.Manager.SendMessage(buy, arg);
+        foreach (var handler in new[] { s.Manager, CtrWepon.InsCtrWeapon.gameObject })
+            handler.SendMessage(buy, arg, SendMessageOptions.DontRequireReceiver);
         Assert.Equal(before, state());
         Host.Step(0.3f);
         Assert.Equal(particle, Fx.parNotGold.isPlaying);

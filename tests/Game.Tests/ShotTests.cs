@@ -65,9 +65,6 @@ public class ShotTests : GameTest
                 beam.khoangCach = 100; beam.RateParaFire = 0.2f;
                 break;
             case "rocket":
-                var gunManager = GameScene.Make("CtrlManager", null, typeof(CtrWepon));
-                GameScene.Wire(gunManager.GetComponent<CtrWepon>());
-                gunManager.SetActive(true);
                 shot = Shot("Rocket", typeof(CapsuleCollider), typeof(Rocket));
                 var rocket = shot.GetComponent<Rocket>();
                 rocket.Speed = 8; rocket.timeDead = 3; rocket.RateLook = 6; rocket.MpRock = 2;
