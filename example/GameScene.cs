@@ -181,6 +181,8 @@ public class GameScene
             s.Camera, s.BgUp, s.Boss, s.ODich, s.BoxBos, menu.currenMenu.gameObject, menu.iconBtn.gameObject, s.Player };
         foreach (var root in roots)
             foreach (var c in root.GetComponentsInChildren<MonoBehaviour>(true)) Wire(c);
+        s.Score.GraphiEnergy.maxValue = 300;
+        s.Score.GaphiHpEmemy.maxValue = 100;
         foreach (var prefab in new[] { s.EnemyPrefab, s.LaserPrefab })
             foreach (var c in prefab.GetComponents<MonoBehaviour>()) Wire(c);
         foreach (var root in roots)

@@ -18,13 +18,14 @@ public static class Program
         Host.Step(0.5f);
         Report("Play pressed", scene);
 
-        // Two minutes of flight: every ten seconds, hold the fire button for three seconds, then let it recharge.
+        // Seventy seconds of flight with the fire button held: the weapon stops when the energy runs out and fires again
+        // once it has refilled.
         var shots = new System.Collections.Generic.HashSet<MoveLaser>();
-        for (int t = 10; t <= 120; t += 10)
+        Input.SetMouseButton(0, true);
+        for (int t = 10; t <= 70; t += 10)
         {
             for (int frame = 0; frame < 600; frame++)
             {
-                Input.SetMouseButton(0, frame < 180);
                 Host.Frame();
                 shots.UnionWith(UnityEngine.Object.FindObjectsOfType<MoveLaser>());
             }

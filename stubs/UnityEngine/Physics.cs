@@ -61,7 +61,6 @@ namespace UnityEngine
                 float b = Vector3.Dot(oc, dir), c = oc.sqrMagnitude - SphereRadius.Value * SphereRadius.Value, disc = b * b - c;
                 if (disc < 0) return null;
                 float t = -b - (float)Math.Sqrt(disc);
-                if (t < 0) t = -b + (float)Math.Sqrt(disc);
                 return t < 0 ? (float?)null : t;
             }
             Bounds bb = bounds; float tmin = 0, tmax = float.MaxValue;

@@ -21,7 +21,6 @@ public class BossTests : GameTest
     {
         Host.RegisterScene("ZombieReturn", () => GameScene.Build());
         var s = Map(4);
-        s.Score.GaphiHpEmemy.maxValue = 100;
         s.Score.AddPoints(1);
         Host.Frame();
         Assert.Equal(41, s.Tiles.lapdiem);
@@ -65,6 +64,7 @@ public class BossTests : GameTest
     public void ABossThatEndsByItsAnimationHandsTheMapBackAndPlayGoesOnInIt()
     {
         var s = Map(1);
+        UnityEngine.Object.Destroy(s.ODich.GetComponentInChildren<XoDich>().gameObject);
         var ending = s.Boss.GetComponent<XoDichBoss>().listBoss[1].AddComponent<endBoss>();
         ending.delay = 1; ending.MabosIsThis = 1;
         s.Score.AddPoints(1);
