@@ -1244,6 +1244,7 @@ public class CtrScore : MonoBehaviour
             }
             else
             {
+                actiParti.ActiveNotGold();
                 chopImgGold.GetComponent<Tutorial_Btn>().chopTat_img(
                     true);
             }
@@ -1268,6 +1269,7 @@ public class CtrScore : MonoBehaviour
             }
             else
             {
+                actiParti.ActiveNotGold();
                 chopImgGold.GetComponent<Tutorial_Btn>().chopTat_img(
                     true);
 
@@ -1294,6 +1296,7 @@ public class CtrScore : MonoBehaviour
             }
             else
             {
+                actiParti.ActiveNotGold();
                 chopImgGold.GetComponent<Tutorial_Btn>().chopTat_img(
                     true);
             }
@@ -1318,6 +1321,7 @@ public class CtrScore : MonoBehaviour
             }
             else
             {
+                actiParti.ActiveNotGold();
                 chopImgGold.GetComponent<Tutorial_Btn>().chopTat_img(
                     true);
             }
@@ -1342,6 +1346,7 @@ public class CtrScore : MonoBehaviour
             }
             else
             {
+                actiParti.ActiveNotGold();
                 chopImgGold.GetComponent<Tutorial_Btn>().chopTat_img(
                     true);
             }
@@ -1366,6 +1371,7 @@ public class CtrScore : MonoBehaviour
             }
             else
             {
+                actiParti.ActiveNotGold();
                 chopImgGold.GetComponent<Tutorial_Btn>().chopTat_img(
                     true);
             }
@@ -1390,6 +1396,7 @@ public class CtrScore : MonoBehaviour
             }
             else
             {
+                actiParti.ActiveNotGold();
                 chopImgGold.GetComponent<Tutorial_Btn>().chopTat_img(
                     true);
             }

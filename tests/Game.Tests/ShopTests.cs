@@ -103,18 +103,18 @@ public class ShopTests : MenuTest
     }
 
     [Theory]
-    [InlineData("BuyProtect", null, 100, true, true)]
-    [InlineData("BuySpeed2x", "on", 100, true, true)]
-    [InlineData("Btn_AddHp", null, 100, true, true)]
-    [InlineData("XatNhanBuy", null, 100, false, true)]
-    [InlineData("sup_LaserRed", null, 60, true, true)]
-    [InlineData("sup_LaserGreen", null, 40, true, true)]
-    [InlineData("click_LaserLineGreen", null, 80, true, true)]
-    [InlineData("click_Rock", null, 100, true, true)]
-    [InlineData("sup_Rock0", null, 80, true, true)]
-    [InlineData("sup_Rock1", null, 100, true, false)]
-    [InlineData("sup_Rock2", null, 300, true, true)]
-    public void APurchaseShortOfGoldChangesNothingButTheFeedback(string buy, string arg, int price, bool particle, bool hint)
+    [InlineData("BuyProtect", null, 100, true)]
+    [InlineData("BuySpeed2x", "on", 100, true)]
+    [InlineData("Btn_AddHp", null, 100, true)]
+    [InlineData("XatNhanBuy", null, 100, true)]
+    [InlineData("sup_LaserRed", null, 60, true)]
+    [InlineData("sup_LaserGreen", null, 40, true)]
+    [InlineData("click_LaserLineGreen", null, 80, true)]
+    [InlineData("click_Rock", null, 100, true)]
+    [InlineData("sup_Rock0", null, 80, true)]
+    [InlineData("sup_Rock1", null, 100, false)]
+    [InlineData("sup_Rock2", null, 300, true)]
+    public void APurchaseShortOfGoldChangesNothingButTheFeedback(string buy, string arg, int price, bool hint)
     {
         var s = Menu();
         var c = s.Score;
@@ -131,7 +131,7 @@ public class ShopTests : MenuTest
             handler.SendMessage(buy, arg, SendMessageOptions.DontRequireReceiver);
         Assert.Equal(before, state());
         Host.Step(0.3f);
-        Assert.Equal(particle, Fx.parNotGold.isPlaying);
+        Assert.True(Fx.parNotGold.isPlaying);
         Assert.Equal(hint, HintFlashed(s));
         Assert.Empty(Host.Errors);
     }
