@@ -34,7 +34,7 @@ namespace UnityEngine
             pendingScene = null; fixedAccumulator = 0; inFrame = false;
             Time.ResetClock(); Input.ResetAll(); Resources.Clear();
             SceneManagement.SceneManager.activeName = "Main";
-            AudioListener.pause = false; AudioListener.volume = 1; Application.isQuitting = false;
+            AudioListener.pause = false; Application.isQuitting = false;
             EventSystems.EventSystem.current = null;
         }
 
@@ -56,7 +56,6 @@ namespace UnityEngine
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
                 Time.inFixed = true;
-                Time.fixedTime += Time.fixedDeltaTime;
                 CallAll("FixedUpdate");
                 Physics.Step(Time.fixedDeltaTime);
                 Time.inFixed = false;
@@ -458,8 +457,6 @@ namespace UnityEngine
     public class YieldInstruction { }
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float s) { seconds = s; } }
     public sealed class WaitForSecondsRealtime : YieldInstruction { internal float seconds; public WaitForSecondsRealtime(float s) { seconds = s; } }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }

@@ -121,7 +121,6 @@ namespace UnityEngine
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public bool useGravity = true;
-        public bool isKinematic;
         public float mass = 1f;
         public float drag;
         public float maxAngularVelocity = 7;
@@ -140,11 +139,9 @@ namespace UnityEngine
             }
         }
         public void AddForce(float x, float y, float z) => AddForce(new Vector3(x, y, z));
-        public void MovePosition(Vector3 p) => transform.position = p;
 
         internal void Move(float dt)
         {
-            if (isKinematic) return;
             if (useGravity) velocity += Physics.gravity * dt;
             if (drag > 0) velocity *= Math.Max(0, 1 - drag * dt);
             transform.position += velocity * dt;
@@ -162,13 +159,6 @@ namespace UnityEngine
         public Rigidbody rigidbody => collider?.attachedRigidbody;
     }
 
-    public struct Ray
-    {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float d) => origin + direction * d;
-    }
-
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
@@ -184,7 +174,6 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) => Raycast(origin, direction, out _, maxDistance, -1);
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) => Raycast(origin, direction, out hit, Mathf.Infinity, -1);
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) => Raycast(origin, direction, out hit, maxDistance, -1);
-        public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray.origin, ray.direction, out hit, Mathf.Infinity, -1);
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask)
         {
             hit = default;

@@ -9,7 +9,6 @@ namespace UnityEngine
 {
     public class Texture : Object { }
     public class Sprite : Object { }
-    public class Shader : Object { }
     public class Mesh : Object { }
 
     public class Material : Object
@@ -42,11 +41,8 @@ namespace UnityEngine
             c.SetColor("_Color", m.color);
             return c;
         }
-        public bool isVisible => enabled && gameObject.activeInHierarchy;
     }
     public class MeshRenderer : Renderer { }
-    public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; }
-    public class TrailRenderer : Renderer { }
 
     public class LineRenderer : Renderer
     {
@@ -65,7 +61,7 @@ namespace UnityEngine
     public enum LightType { Spot, Directional, Point }
     public class Light : Behaviour
     {
-        public float range = 10, intensity = 1;
+        public float range = 10;
         public Color color = Color.white;
     }
 
@@ -85,7 +81,6 @@ namespace UnityEngine
 
     public struct AnimatorStateInfo
     {
-        public float normalizedTime;
         internal string state;
         public bool IsName(string name) => state == name;
     }
@@ -100,13 +95,10 @@ namespace UnityEngine
         public bool GetBool(string n) => parameters.TryGetValue(n, out var v) && v is bool b && b;
         public void SetFloat(string n, float v) => parameters[n] = v;
         public float GetFloat(string n) => parameters.TryGetValue(n, out var v) && v is float f ? f : 0;
-        public void SetInteger(string n, int v) => parameters[n] = v;
-        public int GetInteger(string n) => parameters.TryGetValue(n, out var v) && v is int i ? i : 0;
         public void SetTrigger(string n) { parameters[n] = true; triggers.Add(n); }
-        public void ResetTrigger(string n) => parameters.Remove(n);
         public void Play(string state) => parameters["state"] = state;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) =>
-            new AnimatorStateInfo { normalizedTime = 1, state = parameters.TryGetValue("state", out var s) ? s as string : null };
+            new AnimatorStateInfo { state = parameters.TryGetValue("state", out var s) ? s as string : null };
     }
 
     public class AudioClip : Object
@@ -118,23 +110,15 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1, pitch = 1;
-        public bool loop, mute, playOnAwake = true;
-        public Audio.AudioMixerGroup outputAudioMixerGroup;
         float endsAt = -1;
         public readonly List<AudioClip> played = new List<AudioClip>();
-        public bool isPlaying => endsAt >= 0 && (loop || Time.time < endsAt);
+        public bool isPlaying => endsAt >= 0 && Time.time < endsAt;
         public void Play() { played.Add(clip); endsAt = Time.time + (clip != null ? clip.length : 0); }
-        public void PlayOneShot(AudioClip c) => played.Add(c);
-        public void PlayOneShot(AudioClip c, float volumeScale) => played.Add(c);
-        public void Stop() => endsAt = -1;
-        public void Pause() => endsAt = -1;
     }
 
     public static class AudioListener
     {
         public static bool pause;
-        public static float volume = 1;
     }
 
     /// <summary>Keeps emitted particles; each frame moves them by their velocity and removes the expired.</summary>
@@ -175,12 +159,10 @@ namespace UnityEngine
 
         public int particleCount => live.Count;
         public bool isPlaying => playing;
-        public bool isStopped => !playing && live.Count == 0;
         public CollisionModule collision => new CollisionModule { system = this };
 
         public void Play() => playing = true;
         public void Stop() => playing = false;
-        public void Pause() => playing = false;
         public void Clear() => live.Clear();
 
         public void Emit(int count)
@@ -249,8 +231,6 @@ namespace UnityEngine
 
 namespace UnityEngine.Audio
 {
-    public class AudioMixerGroup : Object { }
-
     /// <summary>Keeps the exposed parameters set on it.</summary>
     public class AudioMixer : Object
     {

@@ -12,11 +12,9 @@ namespace UnityEngine
         static float scaledDelta;
         internal static bool inFixed;
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float deltaTime => inFixed ? fixedDeltaTime : scaledDelta;
         public static float unscaledDeltaTime { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get; internal set; }
         public static float timeScale { get; set; } = 1f;
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
@@ -25,14 +23,13 @@ namespace UnityEngine
         {
             frameCount++;
             unscaledDeltaTime = dt;
-            unscaledTime += dt;
             realtimeSinceStartup += dt;
             scaledDelta = dt * timeScale;
             time += scaledDelta;
         }
         internal static void ResetClock()
         {
-            time = unscaledTime = fixedTime = realtimeSinceStartup = scaledDelta = unscaledDeltaTime = 0;
+            time = realtimeSinceStartup = scaledDelta = unscaledDeltaTime = 0;
             frameCount = 0; timeScale = 1; fixedDeltaTime = 0.02f; inFixed = false;
         }
     }
@@ -43,10 +40,9 @@ namespace UnityEngine
     public static class Input
     {
         static HashSet<int> held = new HashSet<int>(), down = new HashSet<int>(), up = new HashSet<int>();
-        static HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+        static HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
         static Dictionary<string, float> axes = new Dictionary<string, float>();
         public static Vector3 mousePosition { get; set; }
-        public static int touchCount => 0;
 
         public static void SetMouseButton(int button, bool pressed)
         {
@@ -56,7 +52,7 @@ namespace UnityEngine
         public static void SetKey(KeyCode key, bool pressed)
         {
             if (pressed && keys.Add(key)) keysDown.Add(key);
-            if (!pressed && keys.Remove(key)) keysUp.Add(key);
+            if (!pressed) keys.Remove(key);
         }
         public static void SetAxis(string name, float value) => axes[name] = value;
 
@@ -65,11 +61,9 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int b) => up.Contains(b);
         public static bool GetKey(KeyCode k) => keys.Contains(k);
         public static bool GetKeyDown(KeyCode k) => keysDown.Contains(k);
-        public static bool GetKeyUp(KeyCode k) => keysUp.Contains(k);
         public static float GetAxis(string name) => axes.TryGetValue(name, out float v) ? v : 0;
-        public static float GetAxisRaw(string name) => GetAxis(name);
 
-        internal static void EndFrame() { down.Clear(); up.Clear(); keysDown.Clear(); keysUp.Clear(); }
+        internal static void EndFrame() { down.Clear(); up.Clear(); keysDown.Clear(); }
         internal static void ResetAll() { held.Clear(); EndFrame(); keys.Clear(); axes.Clear(); mousePosition = Vector3.zero; }
     }
 
@@ -79,11 +73,8 @@ namespace UnityEngine
         public static List<string> Messages { get; } = new List<string>();
         public static void Log(object message) => Messages.Add(message?.ToString() ?? "Null");
         public static void Log(object message, Object context) => Log(message);
-        public static void LogWarning(object message) => Messages.Add("Warning: " + message);
         public static void LogError(object message) { Messages.Add("Error: " + message); Host.Errors.Add(message?.ToString()); }
         public static void LogException(Exception e) { Messages.Add("Exception: " + e); Host.Errors.Add(e.ToString()); }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
     }
 
     public static class Application
@@ -102,9 +93,6 @@ namespace UnityEngine
         }
         public static bool isQuitting { get; internal set; }
         public static void Quit() => isQuitting = true;
-        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
-        public static bool isMobilePlatform => false;
-        public static bool isEditor => false;
     }
 
     /// <summary>Assets by path: the host registers what Resources.LoadAll returns.</summary>
@@ -120,7 +108,6 @@ namespace UnityEngine
         public static T[] LoadAll<T>(string path) where T : Object =>
             byPath.TryGetValue(path, out var l) ? l.OfType<T>().ToArray() : new T[0];
         public static Object[] LoadAll(string path) => LoadAll<Object>(path);
-        public static T Load<T>(string path) where T : Object => LoadAll<T>(path).FirstOrDefault();
     }
 
     public struct Scene

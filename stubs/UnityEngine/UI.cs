@@ -51,7 +51,6 @@ namespace UnityEngine.EventSystems
     public interface IEventSystemHandler { }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData e); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData e); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData e); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData e); }
 }
 
@@ -87,21 +86,17 @@ namespace UnityEngine.UI
         public RectTransform rectTransform => (RectTransform)transform;
     }
 
-    public class Text : Graphic { public string text = ""; public int fontSize = 14; }
+    public class Text : Graphic { public string text = ""; }
 
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1;
     }
-
-    public class RawImage : Graphic { public Texture texture; }
 
     [RequireComponent(typeof(RectTransform))]
     public class Selectable : Behaviour
     {
         public bool interactable = true;
-        public Graphic targetGraphic;
         public void Select() => EventSystems.EventSystem.current?.SetSelectedGameObject(gameObject);
     }
 
