@@ -35,4 +35,22 @@ public class PlayTests : GameTest
         Assert.True(aim.healthBarGO.activeSelf);
         Assert.Empty(Host.Errors);
     }
+
+    [Fact]
+    public void ThePlaneShownInTheMenuIsTheOneThatFlies()
+    {
+        var s = Round();
+        s.Score.DataPhico.Phico_3 = 1;
+        s.Pilot.SelectPhico(2);
+        s.Pilot.BtnPlay();
+        Host.Step(1);
+        Input.SetMouseButton(0, true);
+        Host.Step(0.1f);
+
+        Assert.Equal(2, s.Pilot.indexSelect);
+        Assert.Equal(new[] { false, false, true, false, false, false, false, false }, System.Array.ConvertAll(s.Planes, p => p.activeSelf));
+        Assert.True(s.Planes[2].transform.GetChild(0).gameObject.activeSelf);
+        Assert.NotEmpty(Object.FindObjectsOfType<MoveLaser>());
+        Assert.Empty(Host.Errors);
+    }
 }
