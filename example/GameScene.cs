@@ -96,6 +96,7 @@ public class GameScene
         s.LaserPrefab.GetComponent<Rigidbody>().useGravity = false;
         var laser = s.LaserPrefab.GetComponent<MoveLaser>();
         laser.uyLuc = 1; laser.speed = 200; laser.timeDead = 2;
+        var boltFire = Host.Prefab("BoltFire");
         for (int p = 0; p < s.Planes.Length; p++)
         {
             s.Planes[p] = Make("Plane" + p, s.Player.transform);
@@ -103,7 +104,7 @@ public class GameScene
             {
                 var gun = Make("Weapon" + w, s.Planes[p].transform, typeof(WeaponGun)).GetComponent<WeaponGun>();
                 gun.pfBoltLaser = s.LaserPrefab;
-                gun.BoltFire = Host.Prefab("BoltFire");
+                gun.BoltFire = boltFire;
                 gun.BoltLaser = gun.transform;
                 gun.fireRate = 0.1f;
             }
