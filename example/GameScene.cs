@@ -2,6 +2,7 @@
 // with the game's own components. Engine scenes and prefabs are not written: inspector references that a
 // round does not rely on are filled with blank placeholders, as the scene would hold them.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -48,6 +49,13 @@ public class GameScene
                 f.SetValue(c, value);
             }
         return c;
+    }
+
+    /// <summary>Wire for every script on an object and its children.</summary>
+    public static GameObject WireAll(GameObject g)
+    {
+        foreach (var c in g.GetComponentsInChildren<MonoBehaviour>(true)) Wire(c);
+        return g;
     }
 
     static GameObject Blank(Component c, FieldInfo f)
@@ -170,8 +178,7 @@ public class GameScene
             boss.IsBoss = true; boss.MaBoss = i; boss.HpEmemy = 60; boss.SpeelEmemy = 0; boss.vangEmy = 50;
             boss.prefabNo = boss.prefabNoTemp = enemy.prefabNo;
             boss.CauDonDich = Host.Prefab("Sweeper");
-            foreach (var c in b.GetComponents<MonoBehaviour>()) Wire(c);
-            Resources.Register("DichPrefab/LoadBoss", b);
+            Resources.Register("DichPrefab/LoadBoss", WireAll(b));
         }
         var spawner = Make("Spawner", s.ODich.transform, typeof(XoDich)).GetComponent<XoDich>();
         spawner.XuatEmemy = spawner.XuatEmemy2 = spawner.XuatEmemy3 = spawner.XuatEmemy4 = spawner.XuatEmemy5 = s.EnemyPrefab;
@@ -180,12 +187,9 @@ public class GameScene
 
         var roots = new[] { s.Manager, weapons, s.Score.chopImgGold, s.Manager.GetComponent<FbHolder>().UIFbUserName, s.Sound, s.ParInfoGold, stick,
             s.Camera, s.BgUp, s.Boss, s.ODich, s.BoxBos, menu.currenMenu.gameObject, menu.iconBtn.gameObject, s.Player };
-        foreach (var root in roots)
-            foreach (var c in root.GetComponentsInChildren<MonoBehaviour>(true)) Wire(c);
+        foreach (var root in new[] { s.EnemyPrefab, s.LaserPrefab }.Concat(roots)) WireAll(root);
         s.Score.GraphiEnergy.maxValue = 300;
         s.Score.GaphiHpEmemy.maxValue = 100;
-        foreach (var prefab in new[] { s.EnemyPrefab, s.LaserPrefab })
-            foreach (var c in prefab.GetComponents<MonoBehaviour>()) Wire(c);
         foreach (var root in roots)
         {
             root.SetActive(true);

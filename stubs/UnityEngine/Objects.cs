@@ -172,7 +172,7 @@ namespace UnityEngine
             for (Transform t = transform; t != null; t = t.parent)
             {
                 T c = t.gameObject.GetComponent<T>();
-                if (c != null && !(c is Object o && o == null)) return c;
+                if (c != null) return c;
             }
             return default;
         }

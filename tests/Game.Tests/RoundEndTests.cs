@@ -24,8 +24,7 @@ public class RoundEndTests : GameTest
         g.transform.position = at;
         foreach (var c in g.GetComponents<Collider>()) c.isTrigger = true;
         if (g.GetComponent<Rigidbody>()) g.GetComponent<Rigidbody>().useGravity = false;
-        foreach (var c in g.GetComponents<MonoBehaviour>()) GameScene.Wire(c);
-        g.SetActive(true);
+        GameScene.WireAll(g).SetActive(true);
         Host.Step(0.05f);
         return g;
     }

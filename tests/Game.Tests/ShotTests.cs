@@ -31,8 +31,7 @@ public class ShotTests : GameTest
         g.GetComponent<Rigidbody>().useGravity = false;
         var c = g.GetComponent<Collider>();
         if (c) c.isTrigger = true;
-        foreach (var m in g.GetComponents<MonoBehaviour>()) GameScene.Wire(m);
-        return g;
+        return GameScene.WireAll(g);
     }
 
     [Theory]

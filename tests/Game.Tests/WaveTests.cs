@@ -21,8 +21,7 @@ public class WaveTests : GameTest
 
     public static GameObject Go(GameObject g)
     {
-        foreach (var c in g.GetComponentsInChildren<MonoBehaviour>(true)) GameScene.Wire(c);
-        g.SetActive(true);
+        GameScene.WireAll(g).SetActive(true);
         return g;
     }
 
