@@ -1,11 +1,13 @@
-// The host's part of one round: the objects that the game's scene holds, under the names the scripts look up,
-// with the game's own components. Engine scenes and prefabs are not written: inspector references that a
-// round does not rely on are filled with blank placeholders, as the scene would hold them.
+// The host's part of the game's scene, "ZombieReturn": the objects it holds for a round and its menus, under the
+// names the scripts look up, with the game's own components and the buttons wired to their handlers. Engine scenes
+// and prefabs are not written: inspector references that nothing here relies on are filled with blank placeholders.
 using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public class GameScene
@@ -20,6 +22,17 @@ public class GameScene
     public Joystick Stick;
 
     static GameObject placeholders;
+
+    /// <summary>The scene as last built: a reload of "ZombieReturn" builds it anew.</summary>
+    public static GameScene Current;
+
+    /// <summary>Registers Build as the game's scene, "ZombieReturn", and opens it, so a reload rebuilds it.</summary>
+    public static GameScene Open()
+    {
+        Host.RegisterScene("ZombieReturn", () => Build());
+        SceneManager.LoadScene("ZombieReturn");
+        return Current;
+    }
 
     /// <summary>A new object, inactive until the scene is complete, so inspector fields are set before Awake.</summary>
     public static GameObject Make(string name, Transform parent = null, params Type[] components)
@@ -58,6 +71,21 @@ public class GameScene
         return g;
     }
 
+    /// <summary>A prefab holding T, each of T's UI references a child of its own, so every clone has its own.</summary>
+    public static T Prefab<T>(string name) where T : Component
+    {
+        var c = Host.Prefab(name, typeof(T)).GetComponent<T>();
+        foreach (var f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public))
+        {
+            bool obj = f.FieldType == typeof(GameObject);
+            if (!obj && !typeof(Component).IsAssignableFrom(f.FieldType)) continue;
+            var part = Host.Prefab(f.Name, obj ? Type.EmptyTypes : new[] { f.FieldType });
+            part.transform.SetParent(c.transform, false);
+            f.SetValue(c, obj ? part : part.GetComponent(f.FieldType));
+        }
+        return c;
+    }
+
     static GameObject Blank(Component c, FieldInfo f)
     {
         var g = new GameObject(c.GetType().Name + "." + f.Name);
@@ -69,7 +97,7 @@ public class GameScene
     public static GameScene Build()
     {
         placeholders = null;
-        var s = new GameScene();
+        var s = Current = new GameScene();
         new GameObject("EventSystem").AddComponent<EventSystem>();
 
         s.Manager = Make("ManagerCeter", null, typeof(CtrScore), typeof(ScoreDisplay), typeof(ctrlMenu), typeof(ManagerOption), typeof(Lv_DichCtrl), typeof(GoogleAds), typeof(FbHolder));
@@ -77,6 +105,12 @@ public class GameScene
         s.Score.X_lv = 1;
         s.Score.HpPlay = 3;
         s.Score.DataPhico.Phico_1 = 1;
+        s.Score.GolHoiSinh = 100;
+        s.Score.GolBaoVe = s.Score.GolSpeed2x = s.Score.GoldHp = 50;
+        s.Score.rice = new rice_BtnItem { tieptuc = 50, protect = 25, speed2x = 25, addHp = 25 };
+        var planes = s.Score.DataPhico;
+        planes.pricePhico2 = 1000; planes.pricePhico3 = 2000; planes.pricePhico4 = 3000; planes.pricePhico5 = 4000;
+        planes.pricePhico6 = 5000; planes.pricePhico7 = 6000; planes.pricePhico8 = 7000;
         s.ODich = Make("ODich");
         s.Score.onOffDich = s.ODich;
         var weapons = Make("CtrlManager", null, typeof(CtrWepon));
@@ -86,6 +120,42 @@ public class GameScene
         var menu = s.Manager.GetComponent<ctrlMenu>();
         menu.currenMenu = Make("MainMenu", null, typeof(Animator), typeof(CanvasGroup), typeof(RectTransform), typeof(Menudong)).GetComponent<Menudong>();
         menu.iconBtn = Make("IconPlay", null, typeof(Animator), typeof(RectTransform), typeof(BtnAni)).GetComponent<BtnAni>();
+
+        // The weapon shop's buttons: button n, its panel of options n + 1.
+        var weaponButtons = Make("CanvasBtnLeft", null, typeof(ListBtnCtrl));
+        for (int i = 0; i < 6; i++)
+        {
+            var g = new GameObject((i % 2 == 0 ? "Btn" : "Panel") + i);
+            g.transform.SetParent(weaponButtons.transform, false);
+            if (i % 2 == 0) g.AddComponent<Button>();
+            else for (int k = 0; k < 3; k++) new GameObject("Option" + k).transform.SetParent(g.transform, false);
+        }
+        weapons.GetComponent<CtrWepon>().layBtb = weaponButtons.GetComponent<ListBtnCtrl>();
+
+        // The gold store: billing, and a button per pack calling MenuCtrl's buy handler.
+        var billing = Make("Purchaser", null, typeof(Purchaser), typeof(MenuCtrl));
+        var buy = billing.GetComponent<MenuCtrl>();
+        menu.PrefabBtnGold = Prefab<ForBtnCtrMenu>("BtnGold").gameObject;
+        foreach (var (kind, amount, handler) in new (string, string, UnityAction)[] { ("Pouch", "5000", buy.click_buy2k4Gold),
+            ("Bag", "25000", buy.click_buy12k5Gold), ("Chest", "50000", buy.click_buy25kGold), ("Vault", "250000", buy.click_buy130kGold) })
+        {
+            var click = new Button.ButtonClickedEvent();
+            click.AddListener(handler);
+            menu.goldList.Add(new gold { LoaiGold = kind, sl_Gold = amount, ClickGold = click });
+        }
+
+        // The map panel: six maps, each button calling Click_SelectMap(its number).
+        var mapButton = Prefab<MapSelect_btn>("BtnMap");
+        mapButton.Done.gameObject.SetActive(false);
+        mapButton.Open.gameObject.SetActive(false);
+        menu.BtnSelectMap = mapButton.gameObject;
+        for (int n = 1; n <= 6; n++)
+        {
+            int map = n;
+            var click = new Button.ButtonClickedEvent();
+            click.AddListener(() => menu.Click_SelectMap(map));
+            menu.list_Map.Add(new Infor_Map { nameSoMap = "Map " + n, info_Un = "Beat more bosses", Click_Map = click });
+        }
 
         s.Sound = Make("AudioManager", null, typeof(AudioManager));
         s.ParInfoGold = Make("ParInfoGold", null, typeof(ParticleSceen));
@@ -148,7 +218,8 @@ public class GameScene
         s.Boss = Make("Boss", null, typeof(XoDichBoss));
         var bossSpawn = s.Boss.GetComponent<XoDichBoss>();
         bossSpawn.boxBos = s.BoxBos;
-        bossSpawn.certerO = s.CenterO.transform;
+        bossSpawn.certerO = bossSpawn.enemyTranf = bossSpawn.vitri06 = bossSpawn.posboss19 = bossSpawn.posboss21 =
+            bossSpawn.posbossSmIII = bossSpawn.posBos12 = s.CenterO.transform;
 
         s.EnemyPrefab = Host.Prefab("Enemy", typeof(BoxCollider), typeof(Rigidbody), typeof(movithang), typeof(bosCtrSup), typeof(ememy));
         var smoke = s.EnemyPrefab.GetComponent<bosCtrSup>();
@@ -186,10 +257,18 @@ public class GameScene
         spawner.enmyRate = 2;
 
         var roots = new[] { s.Manager, weapons, s.Score.chopImgGold, s.Manager.GetComponent<FbHolder>().UIFbUserName, s.Sound, s.ParInfoGold, stick,
-            s.Camera, s.BgUp, s.Boss, s.ODich, s.BoxBos, menu.currenMenu.gameObject, menu.iconBtn.gameObject, s.Player };
+            s.Camera, s.BgUp, s.Boss, s.ODich, s.BoxBos, menu.currenMenu.gameObject, menu.iconBtn.gameObject, weaponButtons, billing, s.Player };
         foreach (var root in new[] { s.EnemyPrefab, s.LaserPrefab }.Concat(roots)) WireAll(root);
         s.Score.GraphiEnergy.maxValue = 300;
         s.Score.GaphiHpEmemy.maxValue = 100;
+        var sound = s.Sound.GetComponent<AudioManager>();
+        sound.sli_volMusi.minValue = sound.sli_volEf.minValue = 0.0001f;
+        sound.sli_volMusi.onValueChanged.AddListener(sound.setMusic);
+        sound.sli_volEf.onValueChanged.AddListener(sound.setEfx);
+        sound.myToggle.onValueChanged.AddListener(sound.SetMute);
+        var fx = s.ParInfoGold.GetComponent<ParticleSceen>();
+        fx.parBuy.Stop();
+        fx.parNotGold.Stop();
         foreach (var root in roots)
         {
             root.SetActive(true);
@@ -198,7 +277,7 @@ public class GameScene
         foreach (var plane in s.Planes)
             foreach (Transform weapon in plane.transform) weapon.gameObject.SetActive(false);
         s.Pilot.objProtect.SetActive(false);
-        foreach (var panel in new[] { s.Score.onOffImagOver, s.Score.onoffConti, s.Score.WinMapHere, s.Score.fireWorks }) panel.SetActive(false);
+        foreach (var panel in new[] { s.Score.onOffImagOver, s.Score.onoffConti, s.Score.WinMapHere, s.Score.fireWorks, s.Tiles.ShowWaining }) panel.SetActive(false);
         return s;
     }
 }

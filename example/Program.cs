@@ -10,7 +10,7 @@ public static class Program
     public static void Main()
     {
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-example-" + Guid.NewGuid().ToString("N"));
-        var scene = GameScene.Build();
+        var scene = GameScene.Open();
         Host.Step(0.5f);
         Report("menu", scene);
 
@@ -32,17 +32,24 @@ public static class Program
             Report(t + " s", scene);
         }
         Console.WriteLine($"shots fired: {shots.Count}");
-        Console.WriteLine($"win table {(scene.Score.WinMapHere.activeSelf ? "shown" : "hidden")}, banked gold {scene.Score.goldIn}, " +
-            $"banked score {scene.Score.scoreIn}, bosses beaten up to {scene.Score.BosWin.indexWin}, ads shown {scene.Manager.GetComponent<GoogleAds>().adsShown.Count}");
+        WinTable(scene);
 
-        // The win table's continue button, then on into the next part of the map.
+        // The win table's continue button, then on into the next part of the map and its boss.
         scene.Tiles.click_tieptuc();
-        Host.Step(20f);
-        Report("continued, 20 s", scene);
+        for (int t = 4; t <= 20; t += 4)
+        {
+            Host.Step(4f);
+            Report("continued, " + t + " s", scene);
+        }
+        WinTable(scene);
 
         foreach (var e in Host.Errors) Console.WriteLine("error: " + e);
         Console.WriteLine(Host.Errors.Count == 0 ? "no errors logged" : Host.Errors.Count + " errors logged");
     }
+
+    static void WinTable(GameScene s) =>
+        Console.WriteLine($"win table {(s.Score.WinMapHere.activeSelf ? "shown" : "hidden")}, banked gold {s.Score.goldIn}, " +
+            $"banked score {s.Score.scoreIn}, bosses beaten up to {s.Score.BosWin.indexWin}, ads shown {s.Manager.GetComponent<GoogleAds>().adsShown.Count}");
 
     static void Report(string when, GameScene s)
     {

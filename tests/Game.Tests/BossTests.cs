@@ -8,7 +8,7 @@ public class BossTests : GameTest
     /// <summary>A round started on the given map, Play pressed.</summary>
     static GameScene Map(int map)
     {
-        var s = GameScene.Build();
+        var s = GameScene.Open();
         s.Tiles.choseMap = map;
         Host.Frame();
         s.Pilot.BtnPlay();
@@ -19,7 +19,6 @@ public class BossTests : GameTest
     [Fact]
     public void TheWarningBringsTheBossAndItsDefeatOpensTheNextMap()
     {
-        Host.RegisterScene("ZombieReturn", () => GameScene.Build());
         var s = Map(4);
         s.Score.AddPoints(1);
         Host.Frame();

@@ -36,10 +36,10 @@ public abstract class GameTest : IDisposable
         if (Directory.Exists(SaveFolder)) Directory.Delete(SaveFolder, true);
     }
 
-    /// <summary>The round's scene, stepped once so every Start has run and the menu is up.</summary>
+    /// <summary>The round's scene, opened as the game's scene and stepped once so every Start has run and the menu is up.</summary>
     protected static GameScene Round()
     {
-        var s = GameScene.Build();
+        var s = GameScene.Open();
         Host.Frame();
         return s;
     }

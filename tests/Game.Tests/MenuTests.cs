@@ -1,64 +1,13 @@
-using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>
-/// The round's scene with the menu's parts that GameScene leaves blank, wired as the scene holds them: the
-/// blinking "not enough gold" hint, the weapon buttons (ListBtnCtrl: button n, its panel of options n + 1),
-/// the sound sliders and toggle calling AudioManager, and the billing object with MenuCtrl's buttons.
-/// </summary>
+/// <summary>The menus' tests: the save file, the effects and the "not enough gold" hint.</summary>
 public abstract class MenuTest : GameTest
 {
     protected string SaveFile => Path.Combine(SaveFolder, "saveInfo.txt");
-
-    protected static GameScene Scene()
-    {
-        var s = GameScene.Build();
-        var list = new GameObject("CanvasBtnLeft").AddComponent<ListBtnCtrl>();
-        for (int i = 0; i < 6; i++)
-        {
-            var g = new GameObject((i % 2 == 0 ? "Btn" : "Panel") + i);
-            g.transform.SetParent(list.transform, false);
-            if (i % 2 == 0) g.AddComponent<Button>();
-            else for (int k = 0; k < 3; k++) new GameObject("Option" + k).transform.SetParent(g.transform, false);
-        }
-        CtrWepon.InsCtrWeapon.layBtb = list;
-        var sound = s.Sound.GetComponent<AudioManager>();
-        sound.sli_volMusi.onValueChanged.AddListener(sound.setMusic);
-        sound.sli_volEf.onValueChanged.AddListener(sound.setEfx);
-        sound.myToggle.onValueChanged.AddListener(sound.SetMute);
-        new GameObject("Purchaser", typeof(Purchaser), typeof(MenuCtrl));
-        var fx = s.ParInfoGold.GetComponent<ParticleSceen>();
-        fx.parBuy.Stop();
-        fx.parNotGold.Stop();
-        return s;
-    }
-
-    protected static GameScene Menu()
-    {
-        var s = Scene();
-        Host.Frame();
-        return s;
-    }
-
-    /// <summary>A prefab holding T, each of T's UI references a child of its own, so every clone has its own.</summary>
-    protected static T Prefab<T>(string name) where T : Component
-    {
-        var c = Host.Prefab(name, typeof(T)).GetComponent<T>();
-        foreach (var f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public))
-        {
-            bool obj = f.FieldType == typeof(GameObject);
-            if (!obj && !typeof(Component).IsAssignableFrom(f.FieldType)) continue;
-            var part = Host.Prefab(f.Name, obj ? Type.EmptyTypes : new[] { f.FieldType });
-            part.transform.SetParent(c.transform, false);
-            f.SetValue(c, obj ? part : part.GetComponent(f.FieldType));
-        }
-        return c;
-    }
 
     protected static ParticleSceen Fx => GameObject.Find("ParInfoGold").GetComponent<ParticleSceen>();
     protected static bool HintFlashed(GameScene s) => s.Score.chopImgGold.GetComponent<Image>().color.a < 1;
@@ -69,7 +18,7 @@ public class MenuTests : MenuTest
     [Fact]
     public void HangarShowsBuysAndResetsPlanes()
     {
-        var s = Menu();
+        var s = Round();
         s.Score.DataPhico.pricePhico4 = 500;
         s.Score.goldIn = 800;
         s.Pilot.SelectPhico(3);
@@ -103,7 +52,7 @@ public class MenuTests : MenuTest
     [Fact]
     public void MenuPagesSwitchAndExitQuits()
     {
-        var s = Menu();
+        var s = Round();
         var menu = s.Manager.GetComponent<ctrlMenu>();
         var main = menu.currenMenu;
         Assert.True(main.isOpen);
@@ -122,32 +71,13 @@ public class MenuTests : MenuTest
         Assert.Empty(Host.Errors);
     }
 
-    /// <summary>Six map buttons; the inspector points each one's click at Click_SelectMap(its number).</summary>
-    static void MapList(ctrlMenu menu)
-    {
-        var button = Prefab<MapSelect_btn>("BtnMap");
-        button.Done.gameObject.SetActive(false);
-        button.Open.gameObject.SetActive(false);
-        menu.BtnSelectMap = button.gameObject;
-        for (int n = 1; n <= 6; n++)
-        {
-            int map = n;
-            var click = new Button.ButtonClickedEvent();
-            click.AddListener(() => menu.Click_SelectMap(map));
-            menu.list_Map.Add(new Infor_Map { nameSoMap = "Map " + n, info_Un = "Beat more bosses", Click_Map = click });
-        }
-    }
-
     static MapSelect_btn MapButton(ctrlMenu menu, int n) => menu.contenListMap.GetChild(n - 1).GetComponent<MapSelect_btn>();
 
     [Fact]
     public void AnOpenMapLoadsAndPlaysAgain()
     {
-        GameScene next = null;
-        Host.RegisterScene("ZombieReturn", () => next = Scene());
-        var s = Menu();
+        var s = Round();
         var menu = s.Manager.GetComponent<ctrlMenu>();
-        MapList(menu);
         var ads = GoogleAds.insgoogleAds;
 
         menu.Click_SelectMap(0);
@@ -162,13 +92,14 @@ public class MenuTests : MenuTest
         Assert.Equal(1, ads.countDestroy);
         Assert.Equal("ZombieReturn", SceneManager.GetActiveScene().name);
         Host.Frame();
+        var next = GameScene.Current;
+        Assert.NotSame(s, next);
         Assert.Equal(6, next.Tiles.lastRefabsIdenx);
 
-        var first = next;
         next.Tiles.playAgain();
         Host.Frame();
-        Assert.NotSame(first, next);
-        Assert.Equal(6, next.Tiles.lastRefabsIdenx);
+        Assert.NotSame(next, GameScene.Current);
+        Assert.Equal(6, GameScene.Current.Tiles.lastRefabsIdenx);
         Assert.Empty(Host.Errors);
     }
 
@@ -178,22 +109,20 @@ public class MenuTests : MenuTest
     [InlineData(6, 19, 21)]
     public void ALockedMapStaysLockedUntilItsBossIsBeaten(int button, int bosses, int tile)
     {
-        GameScene next = null;
-        Host.RegisterScene("ZombieReturn", () => next = Scene());
-        var s = Menu();
+        var s = Round();
         var menu = s.Manager.GetComponent<ctrlMenu>();
         s.Score.BosWin.indexWin = bosses - 1;
         menu.Click_SelectMap(0);
 
         menu.Click_SelectMap(button);
         Host.Frame();
-        Assert.Null(next);
+        Assert.Same(s, GameScene.Current);
         Assert.True(menu.PanelMapSelect.activeSelf);
 
         s.Score.BosWin.indexWin = bosses;
         menu.Click_SelectMap(button);
         Host.Frame();
-        Assert.Equal(tile, next.Tiles.lastRefabsIdenx);
+        Assert.Equal(tile, GameScene.Current.Tiles.lastRefabsIdenx);
         Assert.Empty(Host.Errors);
     }
 }

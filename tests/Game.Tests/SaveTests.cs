@@ -8,7 +8,7 @@ public class SaveTests : MenuTest
     [Fact]
     public void WhatIsSavedIsReadBackOnTheNextStart()
     {
-        var s = Menu();
+        var s = Round();
         var c = s.Score;
         Assert.Contains("chua co file save", Debug.Messages);
         Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { c.goldIn, c.BosWin.indexWin, c.DataPhico.Phico_2, c.DataPhico.noAds });
@@ -22,7 +22,7 @@ public class SaveTests : MenuTest
         c.Options(); // closing the options panel saves
 
         Host.Reset();
-        c = Menu().Score;
+        c = Round().Score;
         Assert.Equal(new[] { 1234, 56, 4, 9, 0, 1, 1, 1 }, new[] { c.goldIn, c.scoreIn, c.BosWin.indexWin, c.LastTime,
             c.DataPhico.Phico_2, c.DataPhico.Phico_3, c.DataPhico.Phico_8, c.DataPhico.noAds });
         Assert.Equal(" 1234", ScoreDisplay.InsDisplay.AzlIn.text);
@@ -36,9 +36,7 @@ public class SaveTests : MenuTest
     [Fact]
     public void WeaponAndLevelSurviveTheReloadAfterABoss()
     {
-        GameScene next = null;
-        Host.RegisterScene("ZombieReturn", () => next = Scene());
-        var s = Menu();
+        var s = Round();
         s.Pilot.BtnPlay();
         Host.Frame();
         s.Score.goldIn = 500;
@@ -50,6 +48,8 @@ public class SaveTests : MenuTest
 
         s.Tiles.click_tieptuc();
         Host.Frame();
+        var next = GameScene.Current;
+        Assert.NotSame(s, next);
         Assert.Equal(4, next.Tiles.lastRefabsIdenx);
         Assert.Equal(5, next.Score.X_lv);
         Assert.Equal(2, next.Score.SwichWepon);
@@ -61,7 +61,7 @@ public class SaveTests : MenuTest
     [Fact]
     public void SoundSettingsDriveTheMixerAndTheListener()
     {
-        var s = Menu();
+        var s = Round();
         var sound = AudioManager.InsTance;
         sound.sli_volMusi.value = 0.1f;
         sound.sli_volEf.value = 0.5f;

@@ -8,7 +8,7 @@ public class ShopTests : MenuTest
 {
     static GameScene Play()
     {
-        var s = Menu();
+        var s = Round();
         s.Pilot.BtnPlay();
         Host.Frame();
         return s;
@@ -69,7 +69,7 @@ public class ShopTests : MenuTest
     public void WeaponShopSellsSelectsAndKeepsTheButtonsInStep()
     {
         CtrScore.receiveIndex = 6; // a plane that has every rocket upgrade
-        var s = Menu();
+        var s = Round();
         var shop = CtrWepon.InsCtrWeapon;
         var list = ListBtnCtrl.InsListCtrl;
         Func<int, int, bool> shown = (panel, option) => list.btnFuction[panel].transform.GetChild(option).gameObject.activeSelf;
@@ -116,7 +116,7 @@ public class ShopTests : MenuTest
     [InlineData("sup_Rock2", null, 300, true)]
     public void APurchaseShortOfGoldChangesNothingButTheFeedback(string buy, string arg, int price, bool hint)
     {
-        var s = Menu();
+        var s = Round();
         var c = s.Score;
         c.GolBaoVe = c.GolSpeed2x = c.GoldHp = c.DataPhico.pricePhico2 = 100;
         c.HpPlay = 1;

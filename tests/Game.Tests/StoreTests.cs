@@ -10,25 +10,22 @@ public class StoreTests : MenuTest
     [Fact]
     public void GoldStoreListsItsPacksAndPausesOnlyAfterGameOver()
     {
-        var s = Menu();
+        var s = Round();
         var menu = s.Manager.GetComponent<ctrlMenu>();
-        menu.PrefabBtnGold = Prefab<ForBtnCtrMenu>("BtnGold").gameObject;
-        var click = new Button.ButtonClickedEvent();
-        click.AddListener(UnityEngine.Object.FindObjectOfType<MenuCtrl>().click_buy2k4Gold);
-        menu.goldList.Add(new gold { LoaiGold = "Bag", sl_Gold = "5000", ClickGold = click });
-        menu.goldList.Add(new gold { LoaiGold = "Chest", sl_Gold = "25000", isBuyG = true });
+        menu.goldList[1].isBuyG = true;
 
         menu.BtnAddGold();
         Assert.True(menu.SwhichMenuGold.activeSelf);
         Assert.False(menu.SwhichMenuItem.activeSelf);
         Assert.Equal(1f, Time.timeScale);
-        var bag = menu.contentBtnGold.GetChild(0).GetComponent<ForBtnCtrMenu>();
-        var chest = menu.contentBtnGold.GetChild(1).GetComponent<ForBtnCtrMenu>();
-        Assert.Equal(new[] { "Bag", "5000", "Chest", "25000" }, new[] { bag.Loai_Gold.text, bag.Sl_Gold.text, chest.Loai_Gold.text, chest.Sl_Gold.text });
-        Assert.False(bag.Lock_Imager.activeSelf);
-        Assert.True(chest.Lock_Imager.activeSelf);
+        Assert.Equal(4, menu.contentBtnGold.childCount);
+        var pouch = menu.contentBtnGold.GetChild(0).GetComponent<ForBtnCtrMenu>();
+        var bag = menu.contentBtnGold.GetChild(1).GetComponent<ForBtnCtrMenu>();
+        Assert.Equal(new[] { "Pouch", "5000", "Bag", "25000" }, new[] { pouch.Loai_Gold.text, pouch.Sl_Gold.text, bag.Loai_Gold.text, bag.Sl_Gold.text });
+        Assert.False(pouch.Lock_Imager.activeSelf);
+        Assert.True(bag.Lock_Imager.activeSelf);
 
-        bag.Btn_Prfab.onClick.Invoke();
+        pouch.Btn_Prfab.onClick.Invoke();
         Assert.Equal(0, s.Score.goldIn);
         Assert.False(File.Exists(SaveFile));
         menu.BtnAddGold();
@@ -50,7 +47,7 @@ public class StoreTests : MenuTest
     [Fact]
     public void DailyFreeGoldPaysOnceADay()
     {
-        var s = Menu();
+        var s = Round();
         var menu = s.Manager.GetComponent<ctrlMenu>();
         s.Score.LastTime = DateTime.Now.Day - 1;
 
@@ -64,7 +61,7 @@ public class StoreTests : MenuTest
     [Fact]
     public void RealMoneyGoldIsAddedOnlyWhenPaid()
     {
-        var s = Menu();
+        var s = Round();
         var buttons = UnityEngine.Object.FindObjectOfType<MenuCtrl>();
         var ads = GoogleAds.insgoogleAds;
 
@@ -96,7 +93,7 @@ public class StoreTests : MenuTest
     [InlineData("Buy300kGold", 500000)]
     public void EachPackAddsItsGoldUntilTheHoardPasses2100000(string buy, int gold)
     {
-        var s = Menu();
+        var s = Round();
         UnityPurchasing.StorePays = true;
         s.Score.goldIn = 2_100_000;
 
