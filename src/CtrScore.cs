@@ -234,6 +234,11 @@ public class CtrScore : MonoBehaviour
     void Awake()
     {
         InsCtrScore = this;
+        // A map loaded after a game over opens in the menu, as a fresh launch does.
+        if (startGame == 3)
+        {
+            startGame = 0;
+        }
     }
 
     public void MaTenboss(int maboss)

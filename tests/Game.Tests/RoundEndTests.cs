@@ -142,6 +142,29 @@ public class RoundEndTests : GameTest
     }
 
     [Fact]
+    public void AMapReloadedAfterAGameOverOpensInTheMenuAndPlayStartsWithThreeLives()
+    {
+        var s = Play();
+        Over(s);
+        s.Score.continusCount(2);
+        s.Tiles.playAgain();
+        Host.Frame();
+        var next = GameScene.Current;
+        Assert.NotSame(s, next);
+        Ram(next);
+        Host.Step(3f);
+        Assert.Equal((0, 3), (CtrScore.startGame, next.Score.HpPlay));
+        Assert.False(next.ODich.activeSelf || next.Player.GetComponent<Collider>().enabled);
+
+        next.Pilot.BtnPlay();
+        Host.Frame();
+        Assert.Equal((1, 3), (CtrScore.startGame, next.Score.HpPlay));
+        Assert.True(next.ODich.activeSelf);
+        Assert.False(next.Score.onOffImagOver.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void PaidContinuePaysSavesAndRevivesWithThreeSecondsOfInvulnerability()
     {
         var s = Play();
