@@ -169,7 +169,6 @@ public class RoundEndTests : GameTest
     {
         var s = Play();
         s.Score.goldIn = 500;
-        s.Score.GolHoiSinh = 100;
         Over(s);
         Host.Step(1f);
         s.Score.BtnContinue();
@@ -196,8 +195,6 @@ public class RoundEndTests : GameTest
     {
         var s = Play();
         s.Score.goldIn = 1000;
-        s.Score.GolHoiSinh = 100;
-        s.Score.rice.tieptuc = 50;
         foreach (int price in new[] { 100, 150, 250 })
         {
             Over(s);
@@ -215,7 +212,6 @@ public class RoundEndTests : GameTest
     {
         var s = Play();
         s.Score.goldIn = 99;
-        s.Score.GolHoiSinh = 100;
         Over(s);
         s.Score.BtnContinue();
         Host.Step(0.3f);
@@ -265,7 +261,6 @@ public class RoundEndTests : GameTest
     {
         var s = Play();
         s.Score.goldIn = 500;
-        s.Score.GolHoiSinh = 100;
         Over(s);
         s.Tiles.Table_Done();
         Host.Step(4.5f);
