@@ -82,8 +82,13 @@ public class AiBoss : MonoBehaviour
     void Update()
     {
         #region Lay toc DOCHAY
-        // Uses PlayConect without a null check, so Update throws if no "PlayerWipe" object was
-        // found in Start.
+        // Waits for a "PlayerWipe" object that Start did not find.
+        if (PlayConect == null)
+        {
+            PlayConect = GameObject.Find("PlayerWipe");
+            if (PlayConect == null) { return; }
+            tocDoPlay = PlayConect.GetComponent<cubeMove>();
+        }
         offset = transform.position - PlayConect.transform.position;
         // Boss speed is tied to the player's current speed, e.g. PlayerSpeed 10 and LvUpSpeed 1.5
         // give 15.

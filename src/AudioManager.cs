@@ -56,9 +56,9 @@ public class AudioManager : MonoBehaviour
         sli_volMusi.value = saveVolMusic;
         // Converts a 0..1 slider to decibels: 1 gives 0 dB, 0.1 gives -20 dB; a value of 0 yields
         // negative infinity, so the slider minimum needs to stay above 0.
-        audioMixer.SetFloat("volMusic", Mathf.Log(saveVolMusic) * 20);
+        audioMixer.SetFloat("volMusic", Mathf.Log10(saveVolMusic) * 20);
         sli_volEf.value = saveVolEfx;
-        audioMixer.SetFloat("volGrEfx", Mathf.Log(saveVolEfx) * 20);
+        audioMixer.SetFloat("volGrEfx", Mathf.Log10(saveVolEfx) * 20);
     }
 
     // Update is called once per frame
@@ -131,14 +131,14 @@ public class AudioManager : MonoBehaviour
 
     public void setMusic(float Vol_Music)
     {
-        audioMixer.SetFloat("volMusic", Mathf.Log(Vol_Music) * 20);
+        audioMixer.SetFloat("volMusic", Mathf.Log10(Vol_Music) * 20);
         // Stores the raw slider value, not decibels, in the score controller for saving.
         CtrScore.InsCtrScore.audioLuu.volMusic = Vol_Music;
     }
 
     public void setEfx(float Vol_efx)
     {
-        audioMixer.SetFloat("volGrEfx", Mathf.Log(Vol_efx) * 20);
+        audioMixer.SetFloat("volGrEfx", Mathf.Log10(Vol_efx) * 20);
         CtrScore.InsCtrScore.audioLuu.volEfx = Vol_efx;
     }
 

@@ -8,10 +8,7 @@ using UnityEngine;
 public class AutoWeapBos_sup : MonoBehaviour
 {
     public List<GameObject> GunbosList;
-    /// <summary>
-    /// Static, so every instance of this class shares one index and advances it together.
-    /// </summary>
-    static int SelectionIn;       
+    int SelectionIn;
     public bool NotActive;
 
 
@@ -51,11 +48,10 @@ public class AutoWeapBos_sup : MonoBehaviour
        
         
         
-        // Only reached when there are LayChild or fewer children; activates the first excluded
-        // entry instead of hiding it.
+        // Only reached when there are LayChild or fewer children; hides the first excluded entry.
         if(LoaiTru != 0)
         {
-            GunbosList[GunbosList.Count - LoaiTru].SetActive(true);
+            GunbosList[GunbosList.Count - LoaiTru].SetActive(false);
         }
 
     }

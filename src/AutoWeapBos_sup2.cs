@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Copy of the shared-index weapon cycle with an integer TimeChangeMode.
+/// Copy of AutoWeapBos_sup's weapon cycle with an integer TimeChangeMode.
 /// </summary>
 public class AutoWeapBos_sup2 : MonoBehaviour
 {
     public List<GameObject> GunbosList;
-    /// <summary>
-    /// Static, so every instance shares one index, separate from AutoWeapBos_sup's.
-    /// </summary>
-    static int SelectionIn;
+    int SelectionIn;
     public bool NotActive;
 
 
@@ -50,11 +47,11 @@ public class AutoWeapBos_sup2 : MonoBehaviour
 
 
 
-        // Only reached when there are LayChild or fewer children; activates the first excluded
+        // Only reached when there are LayChild or fewer children; hides the first excluded
         // entry.
         if (LoaiTru != 0)
         {
-            GunbosList[GunbosList.Count - LoaiTru].SetActive(true);
+            GunbosList[GunbosList.Count - LoaiTru].SetActive(false);
         }
 
     }

@@ -6,7 +6,7 @@ public class BaoveHpEme : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        
+        PosProtec25Hp = GetComponent<AutoWeapBos>().LayChild;
     }
 
     // Update is called once per frame
@@ -21,8 +21,6 @@ public class BaoveHpEme : MonoBehaviour
         }      
         else
         {
-            // PosProtec25Hp stays 0 until HP first drops below 25%, so until then this hides child
-            // 0.
             transform.GetChild(PosProtec25Hp).gameObject.SetActive(false);
         }
     }

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Flies forward along its own Z each frame and tracks one object tagged "BossDich"; it destroys
-/// itself at start if none exists.
+/// Flies forward along its own Z each frame and tracks one object tagged "BossDich", another once
+/// that one is destroyed; it destroys itself when none exists.
 /// </summary>
 public class BayVongCau : MonoBehaviour
 {
@@ -34,6 +34,10 @@ public class BayVongCau : MonoBehaviour
        transform.Translate(0,0,speedBaytoiZ*Time.deltaTime );
 	}
      public void capnhatTaget(){
+        // A destroyed target sends it back to FindBoss for another.
+        if(enemies.Length > 0 && enemies[checkEnemy] == null){
+          FindBoss();
+        }
         if(enemies.Length > 0){
           kc = Vector3.Distance(enemies[checkEnemy].transform.position, this.transform.position);
           emyPossi =  enemies[checkEnemy].transform.position- this.transform.position;

@@ -5,6 +5,7 @@ public class BosWeaponCtrl : MonoBehaviour
     public GameObject ObjOpen;
     public float timeDead = 1;
     public float timeOpen = 1;
+    float timeSpawn;
 
     
     private void Awake() {
@@ -12,13 +13,13 @@ public class BosWeaponCtrl : MonoBehaviour
     }
    private void Start() {
         ObjOpen.SetActive(false);
+        timeSpawn = Time.time;
     }
 
     void Update()
     {
-       // Time.time counts from game start, not from spawn, so ObjOpen appears at once if the game
-       // has run longer than timeOpen.
-       if(Time.time >= timeOpen){
+       // ObjOpen appears timeOpen seconds after the spawn.
+       if(Time.time - timeSpawn >= timeOpen){
        ObjOpen.SetActive(true);
        }
     }

@@ -15,11 +15,7 @@ public class CtrlWeapon_06 : MonoBehaviour
     public int LayChild;
     public List<GameObject> GunbosList;
     public int LoaiTruLay = 2;
-    /// <summary>
-    /// Static, so the rotation position is shared by every instance and keeps its value across
-    /// scene loads.
-    /// </summary>
-    static int SelectionIn;
+    int SelectionIn;
     // Start is called before the first frame update
     void Start()
     {
@@ -31,7 +27,7 @@ public class CtrlWeapon_06 : MonoBehaviour
             // 2 for the two default guns.
             if(GunbosList.Count == LayChild)
             {
-                return;
+                break;
             }
            GunbosList.Add(item.gameObject);
            item.gameObject.SetActive(false);

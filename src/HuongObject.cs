@@ -52,8 +52,8 @@ public class HuongObject : MonoBehaviour
     }
     public void lookAtEnemy()
     {
-        // Searches again every frame until a boss exists.
-        if(enemies == null || enemies.Length == 0)
+        // Searches again every frame until a boss exists, and again once the target is destroyed.
+        if(enemies == null || enemies.Length == 0 || enemies[checkEnemy] == null)
         {
             FindBoss();
             return;

@@ -33,7 +33,8 @@ public class LineDinhVi : MonoBehaviour
 					this.lr.SetPosition(1, new Vector3(0f, 0f, this.hit.distance));
 					if (this.hit.collider.tag == "phico2ong3")
 					{
-						this.truongHop = 1;
+						// While already shortened (2) only the countdown restarts, so the saved range stays.
+						if (this.truongHop != 2) this.truongHop = 1;
 						this.coutTime = 0f;
 					}
 				}

@@ -122,7 +122,7 @@ public class Rocket : MonoBehaviour
 			if(enemiesBoss.Length>=1 && enemiesBoss.Length<3)
 			{
 				emyPhiaTruoc = enemiesBoss[l].transform.position - transform.position;
-				kc = enemiesBoss[checkEnemy].transform.position.z - transform.position.z;
+				kc = enemiesBoss[l].transform.position.z - transform.position.z;
 
 				// A boss counts only when it is at least 15 units ahead in z.
 				if(emyPhiaTruoc.z >= 15)
@@ -158,8 +158,9 @@ public class Rocket : MonoBehaviour
 	public void FindEnemy2()
 	{
 		listEnemy = new List<Transform>();
-		enemiesBoss = GameObject.FindGameObjectsWithTag("Dich");
-		foreach(GameObject eme in enemiesBoss)
+		// A list of its own, so the boss list that FindBoss is walking stays as it is.
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Dich");
+		foreach(GameObject eme in enemies)
 		{
 			// The check runs before Add, so a count of 3 still admits a fourth enemy.
 			if(listEnemy.Count <=3)

@@ -114,7 +114,7 @@ public class TileManager_tha : MonoBehaviour
         }
         else
         {
-            lastRefabsIdenx = DefaultMap = choseMap;
+            lastRefabsIdenx = DefaultMap = luuResetMap = choseMap;
         }
         // DiemVaMap must run after DefaultMap is set, because it maps DefaultMap to a starting
         // lapdiem (map 3 starts at 30).

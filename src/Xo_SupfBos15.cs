@@ -9,7 +9,7 @@ public class Xo_SupfBos15 : MonoBehaviour {
     public Transform posSup15;    
     public Vector3 pos_Cong;
     public bool isSup15 = false;
-    private Transform pos_boss;
+    public Transform pos_boss;
     public bool ThataiBoss = false;
 
     GameObject tagetBoss;
@@ -27,7 +27,7 @@ public class Xo_SupfBos15 : MonoBehaviour {
         if (isSup15 == false)
         {
             isSup15 = true;
-            // The boss branch uses pos_boss, which this class never assigns.
+            // The boss branch spawns at pos_boss, set in the inspector.
             if(ThataiBoss == false)
             {
                 GameObject SupBos0 = Instantiate(Sup15, posSup15.transform.position + pos_Cong, posSup15.transform.rotation) as GameObject;

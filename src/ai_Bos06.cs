@@ -58,11 +58,11 @@ public class ai_Bos06 : MonoBehaviour
             }
             if (VoHieuRocket == true)
             {
-                // Compares frame time, not Time.time, against delay, so this branch runs only on a
-                // frame longer than 5 seconds.
-                if (Time.deltaTime > delay)
+                // Tags the boss "BossDich" every 5 seconds of its own time.
+                delayWait += Time.deltaTime;
+                if (delayWait > delay)
                 {
-                    delay = 5f + Time.deltaTime;
+                    delay = 5f + delayWait;
                     gameObject.tag = "BossDich";
                     Debug.Log("roc an");
 

@@ -372,11 +372,11 @@ public class ctrlMenu : MonoBehaviour
     public void BuyItemGold(int price)
     {
         LastDay = CtrScore.InsCtrScore.LastTime;
-        // 5000 is the daily free reward. It pays only when today's day of month is exactly one
-        // past the saved day, e.g. saved 14, today 15.
+        // 5000 is the daily free reward. It pays only when the saved day of month is yesterday's,
+        // e.g. saved 14, today 15, or saved 31, today the 1st.
         if (price == 5000)
         {
-            if (System.DateTime.Now.Day - LastDay == 1)
+            if (System.DateTime.Now.AddDays(-1).Day == LastDay)
             {
                 CtrScore.InsCtrScore.AddGold_buy(price);
                 CtrScore.InsCtrScore.LastTime = System.DateTime.Now.Day;

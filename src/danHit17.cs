@@ -117,8 +117,9 @@ public class danHit17 : MonoBehaviour
         {
             list_yes = 20;
         }
-
-        // Always overrides the 20 above, so every non-ignored hit awards gold.
-        list_yes = 25;
+        else
+        {
+            list_yes = 25;
+        }
     }
 }

@@ -298,7 +298,7 @@ public class ememy : MonoBehaviour
     {
         if (HpEmemy <= 20f) { HpEmemy += -5; }
         else if (HpEmemy > 20f) { HpEmemy += -10; }
-        HpEmemyM();
+        if (HpEmemy <= 0f) { HpEmemyM(); }
     }
 
     public void chamProtestM()
@@ -389,7 +389,7 @@ public class ememy : MonoBehaviour
             else if (supIsBoss)
             {
                 if (supIs == 15) { transform.parent.parent.GetComponent<Xo_SupfBos15>().isSup15 = false; }
-                if (supIs == 177) { transform.parent.parent.GetComponent<cumXoSupBos17>().isSup17 = false; }
+                if (supIs == 17) { transform.parent.parent.GetComponent<cumXoSupBos17>().isSup17 = false; }
             }
             Destroy(gameObject);
         }

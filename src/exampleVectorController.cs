@@ -39,8 +39,8 @@ public class exampleVectorController : MonoBehaviour {
 
 			//ターゲットに向かって力が加わる
 		case 4:
-			// Pushes along the negated target position, scaled by frame time and slider speed.
-			ParticleManager.manager.Vector_AddVelocity(n, -Target.position * Time.deltaTime*speed.value);
+			// Pushes along the target position, scaled by frame time and slider speed.
+			ParticleManager.manager.Vector_AddVelocity(n, Target.position * Time.deltaTime*speed.value);
 			break;
 
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Scrolls the texture by changing its scale over time.
+/// Scrolls the texture by changing its offset over time.
 /// </summary>
 public class loopbgCS : MonoBehaviour
 {
@@ -20,8 +20,7 @@ public class loopbgCS : MonoBehaviour
         // chayStop toggles on each mouse release but does not affect the scroll.
         if (chayStop == 0) {if (Input.GetMouseButtonUp(0)){ chayStop = 1; } }
         else if (Input.GetMouseButtonUp(0)) { chayStop = 0; }
-        // Grows with Time.time without bound, so the tiling keeps increasing.
         offset = new Vector2(Time.time * speedx, Time.time * speedy);
-        GetComponent<Renderer>().material.mainTextureScale = offset;
+        GetComponent<Renderer>().material.mainTextureOffset = offset;
     }
 }

@@ -24,13 +24,13 @@ public class suppCuon : MonoBehaviour
 
         if (delayWait >= delay)
         {
-            // Reaching either edge of ±15 flips the offset to the opposite side, making the enemy
-            // swing across.
-            if (transform.position.x >= 15)
+            // Nearing either edge of ±15 (the lerp never quite reaches it) flips the offset to the
+            // opposite side, making the enemy swing across.
+            if (transform.position.x >= 14)
             {
                 ememyPos.x = -15f;
             }
-            else if (transform.position.x <= -15)
+            else if (transform.position.x <= -14)
             {
                 ememyPos.x = 15f;
             }

@@ -91,6 +91,9 @@ public class BossTests : GameTest
     static GameObject[] Kids(GameObject parent, int n, params Type[] scripts) =>
         Enumerable.Range(0, n).Select(i => GameScene.Make("W" + i, parent.transform, scripts)).ToArray();
 
+    /// <summary>A second boss like b, beside it.</summary>
+    static GameObject Twin(GameObject b) => UnityEngine.Object.Instantiate(b, b.transform.position + new Vector3(20, 0, 0), Quaternion.identity);
+
     static bool On(params GameObject[] kids) => kids.All(k => k.activeSelf);
     static bool Off(params GameObject[] kids) => kids.All(k => !k.activeSelf);
 
@@ -172,6 +175,102 @@ public class BossTests : GameTest
     }
 
     [Fact]
+    public void ABossWeaponPartOpensTimeOpenAfterItsSpawnAndGoesAtTimeDead()
+    {
+        var s = Round();
+        Host.Step(3);
+        var b = Boss(s, "Part", typeof(BosWeaponCtrl));
+        var part = b.GetComponent<BosWeaponCtrl>();
+        part.timeDead = 2; part.ObjOpen = GameScene.Make("Open");
+        WaveTests.Go(b);
+        Host.Step(0.5f);
+        Assert.False(part.ObjOpen.activeSelf);
+        Host.Step(1);
+        Assert.True(part.ObjOpen.activeSelf && b);
+        Host.Step(1);
+        Assert.False(b);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void TheGuardShowsUnderAQuarterOfHealthAndLeavesTheWeaponGroupsToTheirCycle()
+    {
+        var s = Round();
+        var b = Boss(s, "Boss", typeof(AutoWeapBos), typeof(BaoveHpEme));
+        var w = Kids(b, 3);
+        w[2].SetActive(true);
+        var cycle = b.GetComponent<AutoWeapBos>();
+        cycle.LayChild = 2; cycle.TimeChangeMode = 2; cycle.timeNghi = 1;
+        b.GetComponent<ememy>().Phantram_Hp = 100; // full health, as ai_ChayHoiHp fills it before the first Update
+        WaveTests.Go(b);
+        Host.Step(0.5f);
+        Assert.True(On(w[0]) && Off(w[1], w[2]));
+        b.GetComponent<ememy>().LineLaseAtt(80);
+        Host.Frame();
+        Assert.True(On(w[2]));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void ABossThatStartsBeforeThePlayerIsThereFindsItWhenItComes()
+    {
+        var s = Round();
+        var b = Boss(s, "AiBoss", typeof(AiBoss));
+        var a = b.GetComponent<AiBoss>();
+        a.khoancachTienToi = 30; a.KhoancachRutLui = 10; a.speedTien = a.SpeedLuisau = 1;
+        Vector3 from = b.transform.position;
+        s.Player.SetActive(false);
+        WaveTests.Go(b);
+        Host.Frame();
+        s.Player.SetActive(true);
+        Host.Step(2.5f);
+        Assert.NotEqual(from, b.transform.position);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void ASupportPartShotDownIsSpawnedAgain()
+    {
+        var s = Round();
+        var b = Boss(s, "Boss17", typeof(cumXoSupBos17));
+        var uf = GameScene.Make("17B_UF440(Clone)", s.BoxBos.transform);
+        Kids(uf, 1)[0].SetActive(true);
+        uf.SetActive(true);
+        var spawner = b.GetComponent<cumXoSupBos17>();
+        spawner.Sup17 = Host.Prefab("Sup17"); spawner.posSup17 = b.transform;
+        var part = Host.Prefab("Part", typeof(ememy)).GetComponent<ememy>();
+        part.transform.SetParent(spawner.Sup17.transform);
+        part.supIsBoss = true; part.supIs = 17;
+        WaveTests.Go(b);
+        Host.Frame();
+        b.transform.Find("Sup17(Clone)").GetComponentInChildren<ememy>().xulycham(100);
+        Host.Frame(); Host.Frame();
+        Assert.Equal(2, b.transform.Cast<Transform>().Count(t => t.name == "Sup17(Clone)"));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void TheAimingLineShortensWhileThePlayerIsCloseAndThenTakesBackItsRange()
+    {
+        Round();
+        var aim = GameScene.Make("Aim", null, typeof(LineRenderer), typeof(LineDinhVi));
+        var line = GameScene.Wire(aim.GetComponent<LineDinhVi>());
+        aim.transform.position = new Vector3(500, 0, 0);
+        var pilot = GameScene.Make("Pilot", null, typeof(BoxCollider));
+        pilot.tag = "phico2ong3";
+        pilot.transform.position = new Vector3(500, 0, 3);
+        aim.SetActive(true); pilot.SetActive(true);
+        Host.Step(0.5f);
+        Assert.Equal(5, line.khoangCach);
+        Assert.True(line.LineCenter.activeSelf);
+        pilot.SetActive(false);
+        Host.Step(1.5f);
+        Assert.Equal(10, line.khoangCach);
+        Assert.False(line.LineCenter.activeSelf);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
     public void Boss09ChangesWeaponForEachFifthOfItsHealth()
     {
         var s = Round();
@@ -208,7 +307,6 @@ public class BossTests : GameTest
     static int Count(string name) => UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
 
     [Theory]
-    [InlineData(typeof(AiBoss))]
     [InlineData(typeof(Ai_BossSamacIII))]
     [InlineData(typeof(Ai_boss_dis))]
     [InlineData(typeof(ai_BosDisxanh))]
@@ -227,13 +325,10 @@ public class BossTests : GameTest
     [InlineData(typeof(AutoWeapBos_sup2))]
     [InlineData(typeof(AutoWeaSup22))]
     [InlineData(typeof(aiWeaponBoss12))]
-    [InlineData(typeof(BosWeaponCtrl))]
     [InlineData(typeof(auto_weaponB2in1))]
     [InlineData(typeof(Ai_WeaponB))]
-    [InlineData(typeof(BaoveHpEme))]
     [InlineData(typeof(BosAtta))]
     [InlineData(typeof(Xo_SupfBos15))]
-    [InlineData(typeof(cumXoSupBos17))]
     [InlineData(typeof(SupBos18))]
     [InlineData(typeof(aiBaoveBoss))]
     [InlineData(typeof(xoDich_bankinh))]
@@ -253,7 +348,6 @@ public class BossTests : GameTest
         Func<bool> turned = () => Off(w[0]) && On(w[1]);
         switch (b.GetComponent(script))
         {
-            case AiBoss a: a.khoancachTienToi = 30; a.KhoancachRutLui = 10; a.speedTien = a.SpeedLuisau = 1; break;
             case Ai_BossSamacIII a:
                 foreach (var line in Kids(w[0], 2, typeof(LineRenderer), typeof(LineGunEnemy))) line.SetActive(true);
                 Kids(w[0], 1);
@@ -272,11 +366,21 @@ public class BossTests : GameTest
             case ai_BosDisxanh a: a.tocDoFollowZ = 2; break;
             case ai_Bos06 a:
                 a.tocDoFollowZ = 2;
+                a.VoHieuRocket = true;
+                b.tag = "Untagged";
+                Kids(b, 1); // a child past LayChild
                 var rotate = b.AddComponent<CtrlWeapon_06>();
                 rotate.LayChild = 4; rotate.startTime = 0.5f; rotate.timeChangeWeapon = 0.5f;
                 b.AddComponent<LineRenderer>();
                 b.AddComponent<LineDinhVi>();
-                did = () => b.transform.position != from && On(w[0], w[1]) && On(w[2]) != On(w[3]);
+                // A second rotator with fewer guns turns on its own.
+                var other = GameScene.Make("Other", null, typeof(CtrlWeapon_06));
+                Kids(other, 3);
+                var otherRotate = other.GetComponent<CtrlWeapon_06>();
+                otherRotate.LayChild = 3; otherRotate.startTime = 0.5f; otherRotate.timeChangeWeapon = 0.5f;
+                other.SetActive(true);
+                seconds = 5.5f;
+                did = () => b.transform.position != from && On(w[0], w[1]) && On(w[2]) != On(w[3]) && b.CompareTag("BossDich");
                 break;
             case Ai_TheSea a:
                 var sub = b.AddComponent<SuppBos19_sea>();
@@ -307,8 +411,16 @@ public class BossTests : GameTest
                 did = () => keep.ememyPos.z > 150;
                 break;
             case AutoWeaChild a: a.LayChild = 3; a.TimeChangeMode = 2; a.timeNghi = 0.25f; did = turned; break;
-            case AutoWeapBos_sup a: a.LayChild = 3; a.TimeChangeMode = 2; a.timeNghi = 0.25f; did = turned; break;
-            case AutoWeapBos_sup2 a: a.LayChild = 3; a.TimeChangeMode = 2; a.timeNghi = 0.25f; did = turned; break;
+            case AutoWeapBos_sup a:
+                a.LayChild = 4; a.LoaiTru = 1; a.TimeChangeMode = 2; a.timeNghi = 0.25f;
+                did = () => Off(w[0], w[2], w[3]) && On(w[1]);
+                WaveTests.Go(Twin(b));
+                break;
+            case AutoWeapBos_sup2 a:
+                a.LayChild = 4; a.LoaiTru = 1; a.TimeChangeMode = 2; a.timeNghi = 0.25f;
+                did = () => Off(w[0], w[2], w[3]) && On(w[1]);
+                WaveTests.Go(Twin(b));
+                break;
             case AutoWeaSup22 a:
                 // This group sits on a child of the boss: it reads its parent's ememy.
                 UnityEngine.Object.DestroyImmediate(a);
@@ -319,22 +431,14 @@ public class BossTests : GameTest
                 did = () => Off(sw[0]) && On(sw[1]);
                 break;
             case aiWeaponBoss12 a: a.waitChange = 2; did = turned; break;
-            case BosWeaponCtrl a: a.timeDead = 2; a.ObjOpen = GameScene.Make("Open"); did = () => !b && a.ObjOpen.activeSelf; break;
             case auto_weaponB2in1 a: hit = 60; did = turned; break;
             case Ai_WeaponB a: a.angleQuay = 30; a.angleSpeed = 2; did = () => b.transform.rotation != Quaternion.identity; break;
-            case BaoveHpEme a:
-                b.AddComponent<AutoWeapBos>().LayChild = 2;
-                hit = 80;
-                did = () => On(w[2]);
-                break;
             case BosAtta a: a.eme_1 = Host.Prefab("Minion"); a.viTriDich = b.transform; a.enmyRate = 1; did = () => Count("Minion(Clone)") == 2; break;
-            case Xo_SupfBos15 a: a.Sup15 = Host.Prefab("Sup15"); a.posSup15 = b.transform; did = () => b.transform.Find("Sup15(Clone)"); break;
-            case cumXoSupBos17 a:
-                var uf = GameScene.Make("17B_UF440(Clone)", s.BoxBos.transform);
-                Kids(uf, 1)[0].SetActive(true);
-                uf.SetActive(true);
-                a.Sup17 = Host.Prefab("Sup17"); a.posSup17 = b.transform;
-                did = () => b.transform.Find("Sup17(Clone)");
+            case Xo_SupfBos15 a:
+                a.Sup15 = Host.Prefab("Sup15"); a.posSup15 = b.transform;
+                a.ThataiBoss = true; a.pos_boss = w[0].transform;
+                w[0].transform.localPosition = new Vector3(0, 5, 0);
+                did = () => b.transform.Find("Sup15(Clone)")?.position == w[0].transform.position;
                 break;
             case SupBos18 a: a.supBos18 = Host.Prefab("Sup18"); a.posSup18 = b.transform; a.enmyRate = 1; seconds = 6.5f; did = () => Count("Sup18(Clone)") == 2; break;
             case aiBaoveBoss a:

@@ -118,7 +118,7 @@ public class BulletPatternTests : GameTest
     [InlineData(1, 60, 0.0349f, 1.9997f)]
     [InlineData(2, 360, 2, 0)]
     [InlineData(3, 60, 0, 3)]
-    [InlineData(4, 60, -10, 2)]
+    [InlineData(4, 60, 10, 2)]
     public void VectorControllerSteersTheChosenSystem(int option, float speed, float vx, float vz)
     {
         var ps = Systems(2);

@@ -27,7 +27,7 @@ public class MapTests : GameTest
         Assert.Equal(5, s.Tiles.doiMap);
         Assert.Equal(6, Object.FindObjectsOfType<ClearObj>().Count(c => c.name == "Slow(Clone)"));
         Assert.Equal(1, Object.FindObjectsOfType<ClearObj>().Count(c => c.name == "Fast(Clone)"));
-        Assert.True(bg.GetComponent<Renderer>().material.mainTextureScale.x > 12);
+        Assert.True(bg.GetComponent<Renderer>().material.mainTextureOffset.x > 12);
 
         s.Player.transform.position = new Vector3(0, 10, 43);
         Host.Frame(); Host.Frame();
@@ -77,6 +77,19 @@ public class MapTests : GameTest
         Assert.Equal(expectedMap, s.Tiles.DefaultMap);
         Assert.Equal(expectedLapdiem, s.Tiles.lapdiem);
         Assert.Equal($"Tile{expectedMap}(Clone)", LastTile(s));
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void PlayAgainReloadsTheMapChosenInTheInspector()
+    {
+        var s = GameScene.Open();
+        s.Tiles.choseMap = 3;
+        Host.Frame();
+        s.Tiles.playAgain();
+        Host.Frame();
+        Assert.NotSame(s, GameScene.Current);
+        Assert.Equal(3, GameScene.Current.Tiles.DefaultMap);
         Assert.Empty(Host.Errors);
     }
 

@@ -54,6 +54,12 @@ public class RoundEndTests : GameTest
         UnityEngine.Object.Destroy(second.gameObject);
         Host.Step(0.6f);
         Assert.True(player.enabled);
+
+        s.EnemyPrefab.GetComponent<ememy>().HpEmemy = 50;
+        var strong = Ram(s);
+        Assert.Equal(1, s.Score.HpPlay);
+        Assert.Equal(40, strong.HpEmemy);
+        Assert.True(strong.CompareTag("Dich"));
         Assert.Empty(Host.Errors);
     }
 
@@ -70,6 +76,7 @@ public class RoundEndTests : GameTest
         Spawn(s.Player.transform.position, typeof(Rigidbody), shell == typeof(ScaleAuto) ? typeof(SphereCollider) : typeof(CapsuleCollider), shell);
 
         Assert.Equal(2, s.Score.HpPlay);
+        Assert.Equal(0, s.Score.gold);
         Assert.Empty(Host.Errors);
     }
 

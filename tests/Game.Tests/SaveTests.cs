@@ -28,7 +28,7 @@ public class SaveTests : MenuTest
         Assert.Equal(" 1234", ScoreDisplay.InsDisplay.AzlIn.text);
         var sound = AudioManager.InsTance;
         Assert.Equal(new[] { 0.5f, 0.25f }, new[] { sound.sli_volMusi.value, sound.sli_volEf.value });
-        Assert.Equal(20 * Mathf.Log(0.25f), Db(sound, "volGrEfx"), 4);
+        Assert.Equal(20 * Mathf.Log10(0.25f), Db(sound, "volGrEfx"), 4);
         Assert.Equal(0.5f, c.audioLuu.volMusic);
         Assert.Empty(Host.Errors);
     }
@@ -65,8 +65,8 @@ public class SaveTests : MenuTest
         var sound = AudioManager.InsTance;
         sound.sli_volMusi.value = 0.1f;
         sound.sli_volEf.value = 0.5f;
-        Assert.Equal(20 * Mathf.Log(0.1f), Db(sound, "volMusic"), 4);
-        Assert.Equal(20 * Mathf.Log(0.5f), Db(sound, "volGrEfx"), 4);
+        Assert.Equal(-20f, Db(sound, "volMusic"), 4);
+        Assert.Equal(20 * Mathf.Log10(0.5f), Db(sound, "volGrEfx"), 4);
         Assert.Equal(new[] { 0.1f, 0.5f }, new[] { s.Score.audioLuu.volMusic, s.Score.audioLuu.volEfx });
         sound.myToggle.isOn = false;
         Assert.True(AudioListener.pause);

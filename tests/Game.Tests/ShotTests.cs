@@ -83,6 +83,25 @@ public class ShotTests : GameTest
         Assert.Empty(Host.Errors);
     }
 
+    /// <summary>Two bosses ahead, one of them 10 to 100 ahead and 15 or more: the rocket turns to that one.</summary>
+    [Theory]
+    [InlineData(8, 50, -8, 5)]
+    [InlineData(-8, 200, 8, 50)]
+    public void ARocketHomesOnTheBossInRangeBesideAnother(float firstX, float firstAhead, float secondX, float secondAhead)
+    {
+        var s = Playing();
+        Target(s, "BossDich", new Vector3(firstX, 0, firstAhead));
+        Target(s, "BossDich", new Vector3(secondX, 0, secondAhead));
+        var shot = Shot("Rocket", typeof(CapsuleCollider), typeof(Rocket));
+        var rocket = shot.GetComponent<Rocket>();
+        rocket.Speed = 8; rocket.timeDead = 3; rocket.RateLook = 6;
+        var flying = Object.Instantiate(shot, s.Player.transform.position, Quaternion.identity);
+
+        Host.Step(0.5f);
+        Assert.True(flying.transform.position.x > 1);
+        Assert.Empty(Host.Errors);
+    }
+
     [Fact]
     public void SeekersTurnToTheBossAndTheGateLaserDropsABomb()
     {
@@ -128,6 +147,12 @@ public class ShotTests : GameTest
         Assert.Equal(at.z + 10, flyer.transform.position.z, 0.2f);
         Assert.Equal(Vector3.Distance(boss.transform.position, flyer.transform.position), flyer.kc, 0.5f);
         Assert.True(effect == null);
+
+        Object.Destroy(boss.gameObject);
+        var next = Target(s, "BossDich", new Vector3(-10, 0, 80));
+        Host.Step(1);
+        Assert.True(Vector3.Angle(seeker.transform.forward, next.transform.position - seeker.transform.position) < 5);
+        Assert.Equal(Vector3.Distance(next.transform.position, flyer.transform.position), flyer.kc, 0.5f);
         Host.Step(2);
         Assert.NotNull(GameObject.Find("BomHamD.precham(Clone)"));
         Assert.Null(GameObject.Find("HamBomb(Clone)"));

@@ -48,7 +48,7 @@ public class StoreTests : MenuTest
     {
         var s = Round();
         var menu = s.Manager.GetComponent<ctrlMenu>();
-        s.Score.LastTime = DateTime.Now.Day - 1;
+        s.Score.LastTime = DateTime.Now.AddDays(-1).Day; // on the 1st, the last day of the month before
 
         menu.BuyItemGold(5000);
         menu.BuyItemGold(5000);

@@ -137,7 +137,7 @@ public class WaveTests : GameTest
             case Ai_boxthesea a: a.tocDoFollowZ = 2; a.ememyPos = new Vector3(0, 5, 40); break;
             case CapNhatSpeed a: a.speedFolow = 2; a.ememyPos = new Vector3(0, 5, 40); break;
             case TamO a: a.Active_X = a.Active_Z = true; a.SpeedActive = 2; break;
-            case suppCuon a: a.FollowZ = 2; break;
+            case suppCuon a: a.FollowZ = 2; a.ememyPos.x = 15; did = () => g.transform.position.x < 0; break;
             case Ai_Gate09_xy a: a.tocDoFollowZ = 2; break;
             case DayRaXa a:
                 g.AddComponent<Ai_followZ>();
