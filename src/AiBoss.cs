@@ -115,9 +115,8 @@ public class AiBoss : MonoBehaviour
             // Example: 450 HP left of 500 gives 90.
             hpPhantramSauw = (HPsau.HpEmemy * 100) / hpDau;
         }
-        // Exact float equality, so this only fires on a frame where the percentage lands exactly
-        // on 10.
-        if (hpPhantramSauw == 10)
+        // From 10 percent down.
+        if (hpPhantramSauw <= 10)
         {
             ThayBoss();
         }

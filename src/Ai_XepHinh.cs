@@ -114,7 +114,7 @@ public class Ai_XepHinh : MonoBehaviour
         // Adds the random sideways drift once, then clears it so later frames do not add it again.
         ememyPos.x += radomX;
         radomX = 0f;
-        if (chuaPosX)
+        if (!chuaPosX)
         {
             target = gameObject;
             chuaPosX = true;
@@ -223,14 +223,14 @@ public class Ai_XepHinh : MonoBehaviour
 
     public void bienHinhTayTrans()
     {
-        if (setXz = setYz = setZ)
+        if (setXz && setYz && setZ)
         {
             transform.position = tagerPos;
         }
 
         if (!setXz)
         {
-            if (setYz = setZ)
+            if (setYz && setZ)
             {
                 transform.position = new Vector3(transform.position.x, tagerPos.y, tagerPos.z);
             }
@@ -258,8 +258,7 @@ public class Ai_XepHinh : MonoBehaviour
             }
 
         }
-        setXz = setYz && !setZ;
-        if (setXz)
+        if (setXz && setYz && !setZ)
         {
             transform.position = new Vector3(tagerPos.x, tagerPos.y, transform.position.z);
         }

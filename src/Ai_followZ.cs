@@ -198,7 +198,7 @@ public class Ai_followZ : MonoBehaviour
 
             #region radom
             radomX = 0;
-            if (chuaPosX)
+            if (!chuaPosX)
             {
                 target = this.gameObject;
                 chuaPosX = true;

@@ -184,6 +184,7 @@ public class CtrWepon : MonoBehaviour
             updateDisplay.UpdateRuongGold();
         }else{
             actiParti.ActiveNotGold();
+            layGold.chopImgGold.GetComponent<Tutorial_Btn>().chopTat_img(true);
         }
     }
     public void sup_Rock2()

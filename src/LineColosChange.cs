@@ -5,7 +5,7 @@ public class LineColosChange : MonoBehaviour
     LineRenderer lineRend;
     public float alpha;
     public Color startChange = Color.white;
-	public Color endChange = new Color(101, 0, 0,255);
+	public Color endChange = new Color32(101, 0, 0,255);
     
     void Start()
     {

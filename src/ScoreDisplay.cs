@@ -78,6 +78,7 @@ public class ScoreDisplay : MonoBehaviour
             {
                 Update_Review = false;
                 CongGold = 0;
+                audioCong = 0;
             }
         }
 
@@ -91,8 +92,6 @@ public class ScoreDisplay : MonoBehaviour
             {
                 congGoldRe = false;
                 CongGold = 0;
-                // audioCong is reset only here, so after a review count-up the next sound waits
-                // for the step number to pass the old audioCong plus 5.
                 audioCong = 0;
             }
         }

@@ -48,7 +48,6 @@ public class forCam2 : MonoBehaviour
         transform.position = Vector3.Lerp(transform.position, target.position + vitrisaoCam, speed2xCam * SpeedCammera * AutoUpSpeed * Time.deltaTime * 0.25f);
 
         Quaternion rotation = Quaternion.LookRotation(target.transform.position - transform.position);
-        // Uses fixedDeltaTime, so turn rate does not follow frame time.
-        transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.fixedDeltaTime * (SpeedCammera / 4));
+        transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * (SpeedCammera / 4));
     }
 }

@@ -53,7 +53,7 @@ public class moveLaseEme : MonoBehaviour {
 
         if (coll.gameObject.tag == "NenCat") { if (paraNoCat != null && !ischam) { ischam = true; Instantiate(paraNoCat, transform.position, paraNoCat.transform.rotation); } }
         if (coll.gameObject.tag == "TanDa")
-        { if (paraNoDa != null) { Instantiate(paraNoDa, transform.position, paraNoDa.transform.rotation); } if (!ischam) { ischam = true; Instantiate(paraNoCat, transform.position, paraNoCat.transform.rotation); } }
+        { if (paraNoDa != null) { Instantiate(paraNoDa, transform.position, paraNoDa.transform.rotation); } if (paraNoCat != null && !ischam) { ischam = true; Instantiate(paraNoCat, transform.position, paraNoCat.transform.rotation); } }
         if (coll.gameObject.tag == "CayThong" && !ischam) { ischam = true; Instantiate(la_Thong, transform.position, la_Thong.transform.rotation); }
         
         //Ko manh hơn boss

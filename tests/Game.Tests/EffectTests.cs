@@ -167,7 +167,7 @@ public class EffectTests : GameTest
         var lit = Enumerable.Range(0, 4).Select(_ => { Host.Frame(0.025f); return light.enabled; }).ToArray();
         Assert.Equal(new[] { false, false, true, true }, lit);
         Assert.InRange(beam.startColor.a, 0.5f, 2f);
-        Assert.Equal((beam.startColor.a, 1f, 101f), (beam.endColor.a, beam.startColor.r, beam.endColor.r));
+        Assert.Equal((beam.startColor.a, 1f, 101 / 255f), (beam.endColor.a, beam.startColor.r, beam.endColor.r));
         Assert.True(sparks.collision.enabled && sparks.collision.bounce == 0.5f);
 
         Assert.True(rend.enabled);

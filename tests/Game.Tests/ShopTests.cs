@@ -103,18 +103,18 @@ public class ShopTests : MenuTest
     }
 
     [Theory]
-    [InlineData("BuyProtect", null, 100, true)]
-    [InlineData("BuySpeed2x", "on", 100, true)]
-    [InlineData("Btn_AddHp", null, 100, true)]
-    [InlineData("XatNhanBuy", null, 100, true)]
-    [InlineData("sup_LaserRed", null, 60, true)]
-    [InlineData("sup_LaserGreen", null, 40, true)]
-    [InlineData("click_LaserLineGreen", null, 80, true)]
-    [InlineData("click_Rock", null, 100, true)]
-    [InlineData("sup_Rock0", null, 80, true)]
-    [InlineData("sup_Rock1", null, 100, false)]
-    [InlineData("sup_Rock2", null, 300, true)]
-    public void APurchaseShortOfGoldChangesNothingButTheFeedback(string buy, string arg, int price, bool hint)
+    [InlineData("BuyProtect", null, 100)]
+    [InlineData("BuySpeed2x", "on", 100)]
+    [InlineData("Btn_AddHp", null, 100)]
+    [InlineData("XatNhanBuy", null, 100)]
+    [InlineData("sup_LaserRed", null, 60)]
+    [InlineData("sup_LaserGreen", null, 40)]
+    [InlineData("click_LaserLineGreen", null, 80)]
+    [InlineData("click_Rock", null, 100)]
+    [InlineData("sup_Rock0", null, 80)]
+    [InlineData("sup_Rock1", null, 100)]
+    [InlineData("sup_Rock2", null, 300)]
+    public void APurchaseShortOfGoldChangesNothingButTheFeedback(string buy, string arg, int price)
     {
         var s = Round();
         var c = s.Score;
@@ -132,7 +132,7 @@ public class ShopTests : MenuTest
         Assert.Equal(before, state());
         Host.Step(0.3f);
         Assert.True(Fx.parNotGold.isPlaying);
-        Assert.Equal(hint, HintFlashed(s));
+        Assert.True(HintFlashed(s));
         Assert.Empty(Host.Errors);
     }
 
