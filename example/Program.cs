@@ -36,7 +36,7 @@ public static class Program
 
         // The win table's continue button, then on into the next part of the map and its boss.
         scene.Tiles.click_tieptuc();
-        for (int t = 4; t <= 20; t += 4)
+        for (int t = 4; t <= 32; t += 4)
         {
             Host.Step(4f);
             Report("continued, " + t + " s", scene);
