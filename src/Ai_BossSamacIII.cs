@@ -31,16 +31,16 @@ public class Ai_BossSamacIII : MonoBehaviour
     {
         phantrHpDich();
         //khởi tạodamj và rocket
-        GameObject danchil = Instantiate(danDichSamac3, transform.GetChild(1).transform.position, transform.GetChild(1).transform.rotation) as GameObject;
+        GameObject danchil = Instantiate(danDichSamac3, transform.GetChild(1).transform.position, transform.GetChild(1).transform.rotation);
         danchil.transform.SetParent(transform.GetChild(1));
         napDanLeft = true;
-        GameObject danchilR = Instantiate(danDichSamac3, transform.GetChild(2).transform.position, transform.GetChild(2).transform.rotation) as GameObject;
+        GameObject danchilR = Instantiate(danDichSamac3, transform.GetChild(2).transform.position, transform.GetChild(2).transform.rotation);
         danchilR.transform.SetParent(transform.GetChild(2));
         napDanRight = true;
-        GameObject rocketchilR = Instantiate(rocketSamac3, transform.GetChild(3).transform.position, transform.GetChild(3).transform.rotation) as GameObject;
+        GameObject rocketchilR = Instantiate(rocketSamac3, transform.GetChild(3).transform.position, transform.GetChild(3).transform.rotation);
         rocketchilR.transform.SetParent(transform.GetChild(3));
         napRocketR = true;
-        GameObject rocketchilL = Instantiate(rocketSamac3, transform.GetChild(4).transform.position, transform.GetChild(4).transform.rotation) as GameObject;
+        GameObject rocketchilL = Instantiate(rocketSamac3, transform.GetChild(4).transform.position, transform.GetChild(4).transform.rotation);
         rocketchilL.transform.SetParent(transform.GetChild(4));
         napRocketL = true;
     }
@@ -330,7 +330,7 @@ public class Ai_BossSamacIII : MonoBehaviour
         //bắn đạn
         if (LeftOrRight == 1)
         {
-            GameObject ejectLaser = Instantiate(GunHUng, transform.GetChild(1).transform.GetChild(0).transform.position, transform.rotation) as GameObject;
+            GameObject ejectLaser = Instantiate(GunHUng, transform.GetChild(1).transform.GetChild(0).transform.position, transform.rotation);
             transform.GetChild(1).transform.GetChild(1).GetComponent<moviDanSamacIII>().enabled = true;
             transform.GetChild(1).transform.GetChild(1).GetChild(0).gameObject.SetActive(true);
             transform.GetChild(1).transform.GetChild(1).GetComponent<moviDanSamacIII>().speedBay = speedDan;
@@ -342,7 +342,7 @@ public class Ai_BossSamacIII : MonoBehaviour
         }
         if (LeftOrRight == 2)
         {
-            GameObject ejectLaser = Instantiate(GunHUng, transform.GetChild(2).transform.GetChild(0).transform.position, transform.rotation) as GameObject;
+            GameObject ejectLaser = Instantiate(GunHUng, transform.GetChild(2).transform.GetChild(0).transform.position, transform.rotation);
             transform.GetChild(2).transform.GetChild(1).GetComponent<moviDanSamacIII>().enabled = true;
             transform.GetChild(2).transform.GetChild(1).transform.GetChild(0).gameObject.SetActive(true);
             transform.GetChild(2).transform.GetChild(1).GetComponent<moviDanSamacIII>().speedBay = speedDan;
@@ -408,7 +408,7 @@ public class Ai_BossSamacIII : MonoBehaviour
     {
         // Reloads 0.2 s after the rocket's life ends.
         yield return new WaitForSeconds(timeRock + 0.2f);
-        GameObject rocketchilR = Instantiate(rocketSamac3, transform.GetChild(3).transform.position, transform.GetChild(3).transform.rotation) as GameObject;
+        GameObject rocketchilR = Instantiate(rocketSamac3, transform.GetChild(3).transform.position, transform.GetChild(3).transform.rotation);
         rocketchilR.transform.SetParent(transform.GetChild(3));
         napRocketR = true;
     }
@@ -416,7 +416,7 @@ public class Ai_BossSamacIII : MonoBehaviour
     {
         yield return new WaitForSeconds(timeRock + 0.2f);
 
-        GameObject rocketchilL = Instantiate(rocketSamac3, transform.GetChild(4).transform.position, transform.GetChild(4).transform.rotation) as GameObject;
+        GameObject rocketchilL = Instantiate(rocketSamac3, transform.GetChild(4).transform.position, transform.GetChild(4).transform.rotation);
         rocketchilL.transform.SetParent(transform.GetChild(4));
         napRocketL = true;
     }
@@ -425,7 +425,7 @@ public class Ai_BossSamacIII : MonoBehaviour
     {
         yield return new WaitForSeconds(timeDan+0.2f);
 
-        GameObject danchil = Instantiate(danDichSamac3, transform.GetChild(1).transform.position, transform.GetChild(1).transform.rotation) as GameObject;
+        GameObject danchil = Instantiate(danDichSamac3, transform.GetChild(1).transform.position, transform.GetChild(1).transform.rotation);
         danchil.transform.SetParent(transform.GetChild(1));
         napDanLeft = true;
     }
@@ -433,7 +433,7 @@ public class Ai_BossSamacIII : MonoBehaviour
     {
         yield return new WaitForSeconds(timeDan + 0.2f);
 
-        GameObject danchilR = Instantiate(danDichSamac3, transform.GetChild(2).transform.position, transform.GetChild(2).transform.rotation) as GameObject;
+        GameObject danchilR = Instantiate(danDichSamac3, transform.GetChild(2).transform.position, transform.GetChild(2).transform.rotation);
         danchilR.transform.SetParent(transform.GetChild(2));
         napDanRight = true;
     }

@@ -11,7 +11,7 @@ public class ChamParticle : MonoBehaviour {
         
         Vector3 dodai = other.transform.position - gameObject.transform.position ;
         Vector3 dusai = new Vector3(0, other.transform.position.y  - transform.position.y ,-20);
-        GameObject nuoc =  Instantiate(enffet_nuoc, dodai + transform.position - dusai, transform.rotation) as GameObject;
+        GameObject nuoc =  Instantiate(enffet_nuoc, dodai + transform.position - dusai, transform.rotation);
         // Parenting makes the effect move with and be destroyed with this object.
         nuoc.transform.parent = this.transform;
         }

@@ -76,7 +76,7 @@ public class LineGunEnemy : MonoBehaviour
                         if (Time.time >= nextLine2)
                         {
                             nextLine2 = Time.time + RateParaFire;
-                            GameObject temp = Instantiate(preParaFire, hit.point, this.gameObject.transform.rotation) as GameObject;
+                            GameObject temp = Instantiate(preParaFire, hit.point, this.gameObject.transform.rotation);
                             // Parenting with worldPositionStays false moves the effect, so its
                             // position is set back to the hit point after.
                             temp.transform.SetParent(hit.transform, false);

@@ -54,7 +54,7 @@ public class LineRenderGun : MonoBehaviour
 
                         {
                             {
-                            GameObject temp = Instantiate(preParaFire, hit.point, this.gameObject.transform.rotation) as GameObject;
+                            GameObject temp = Instantiate(preParaFire, hit.point, this.gameObject.transform.rotation);
                             temp.transform.SetParent(hit.transform, false);
                             temp.transform.position = hit.point;
                                 if (hit.transform.GetComponent<ememy>() != null)

@@ -265,7 +265,7 @@ public class Rocket : MonoBehaviour
 		if(other.tag == "Dich")
 		{
 			other.gameObject.GetComponent<ememy>().xulycham  (MpRock);
-			GameObject vaThuong = Instantiate (para_No,transform.position, para_No.transform.rotation) as GameObject;
+			GameObject vaThuong = Instantiate (para_No,transform.position, para_No.transform.rotation);
 			// worldPositionStays is false, and the position is then snapped to the enemy, so the
 			// effect sits on it and follows it.
 			vaThuong.transform.SetParent(other.transform, false);
@@ -276,7 +276,7 @@ public class Rocket : MonoBehaviour
 		if(other.tag == "BossDich")
 		{
 			other.gameObject.GetComponent<ememy>().xulychamB (MpRock);
-			GameObject vaThuongB = Instantiate (para_No,transform.position, para_No.transform.rotation) as GameObject;
+			GameObject vaThuongB = Instantiate (para_No,transform.position, para_No.transform.rotation);
 			vaThuongB.transform.SetParent(other.transform, false);
 			vaThuongB.transform.position = other.gameObject.transform.position;
 		}

@@ -40,7 +40,7 @@ public class XoDichBoss: MonoBehaviour {
         if(maBos == 1 || maBos == 4 || maBos == 6 || maBos == 10 || maBos == 9)
         {
             Vector3 pos = new Vector3(0, 3f, 180);
-            GameObject YouObject = Instantiate(listBoss[maBos], certerO.position + pos, transform.rotation) as GameObject;
+            GameObject YouObject = Instantiate(listBoss[maBos], certerO.position + pos, transform.rotation);
             YouObject.transform.parent = boxBos.transform;
 
         }
@@ -48,7 +48,7 @@ public class XoDichBoss: MonoBehaviour {
         if(maBos == 2)
         {
             Vector3 pos = new Vector3(0, 0, -180);
-            GameObject YouObject = Instantiate(listBoss[maBos], enemyTranf.position + pos, enemyTranf.rotation) as GameObject;
+            GameObject YouObject = Instantiate(listBoss[maBos], enemyTranf.position + pos, enemyTranf.rotation);
             YouObject.transform.parent = boxBos.transform;
 
         }
@@ -58,7 +58,7 @@ public class XoDichBoss: MonoBehaviour {
             // Random x in -188 to 187 and z in 225 to 299, since int Random.Range excludes the
             // maximum.
             Vector3 pos = new Vector3(Random.Range(-188,188), 20, Random.Range(225, 300));
-            GameObject YouObject = Instantiate(listBoss[maBos], vitri06.position + pos, vitri06.rotation) as GameObject;
+            GameObject YouObject = Instantiate(listBoss[maBos], vitri06.position + pos, vitri06.rotation);
             YouObject.transform.parent = boxBos.transform;            
 
         }
@@ -66,21 +66,21 @@ public class XoDichBoss: MonoBehaviour {
         if(maBos == 7 || maBos == 18)
         {
             Vector3 pos = new Vector3(0, -8, 0);
-            GameObject YouObject = Instantiate(listBoss[maBos], vitri06.position + pos, vitri06.rotation) as GameObject;
+            GameObject YouObject = Instantiate(listBoss[maBos], vitri06.position + pos, vitri06.rotation);
             YouObject.transform.parent = boxBos.transform;
 
         }
 
         if(maBos == 19)
         {
-            GameObject YouObject = Instantiate(listBoss[maBos], posboss19.position, posboss19.rotation) as GameObject;
+            GameObject YouObject = Instantiate(listBoss[maBos], posboss19.position, posboss19.rotation);
             YouObject.transform.parent = boxBos.transform;
 
         }
 
         if(maBos == 21)
         {
-            GameObject YouObject = Instantiate(listBoss[maBos], posboss21.position, posboss21.rotation) as GameObject;
+            GameObject YouObject = Instantiate(listBoss[maBos], posboss21.position, posboss21.rotation);
             YouObject.transform.parent = boxBos.transform;
 
         }
@@ -88,21 +88,21 @@ public class XoDichBoss: MonoBehaviour {
         if (maBos == 12 || maBos == 15)
         {
             Vector3 pos = new Vector3(0, 3f, 180);
-            GameObject YouObject = Instantiate(listBoss[maBos], certerO.position + pos, posBos12.rotation) as GameObject;
+            GameObject YouObject = Instantiate(listBoss[maBos], certerO.position + pos, posBos12.rotation);
             YouObject.transform.parent = boxBos.transform;
 
         }
 
         if(maBos == 26 || maBos == 13 || maBos == 22)
         {
-            GameObject YouObject = Instantiate(listBoss[maBos], enemyTranf.position, ((Transform)enemyTranf).transform.rotation) as GameObject;
+            GameObject YouObject = Instantiate(listBoss[maBos], enemyTranf.position, enemyTranf.rotation);
             YouObject.transform.parent = boxBos.transform;
 
         }
 
         if(maBos == 28)
         {
-            GameObject YouObject = Instantiate(listBoss[maBos], posbossSmIII.position, posbossSmIII.rotation) as GameObject;
+            GameObject YouObject = Instantiate(listBoss[maBos], posbossSmIII.position, posbossSmIII.rotation);
             YouObject.transform.parent = boxBos.transform;
         }
 

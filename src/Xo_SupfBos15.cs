@@ -30,12 +30,12 @@ public class Xo_SupfBos15 : MonoBehaviour {
             // The boss branch spawns at pos_boss, set in the inspector.
             if(ThataiBoss == false)
             {
-                GameObject SupBos0 = Instantiate(Sup15, posSup15.transform.position + pos_Cong, posSup15.transform.rotation) as GameObject;
+                GameObject SupBos0 = Instantiate(Sup15, posSup15.transform.position + pos_Cong, posSup15.transform.rotation);
                 SupBos0.transform.SetParent(posSup15);
             }
             else
             {
-                GameObject SupBos0 = Instantiate(Sup15, pos_boss.transform.position, pos_boss.transform.rotation) as GameObject;
+                GameObject SupBos0 = Instantiate(Sup15, pos_boss.transform.position, pos_boss.transform.rotation);
                 SupBos0.transform.SetParent(posSup15);
             }
         }

@@ -44,7 +44,7 @@ public class bosCtrSup : MonoBehaviour {
 
     public void CtrlSupCon()
     {
-        GameObject river_1 = Instantiate(roiChay, transform.position, transform.rotation) as GameObject;
+        GameObject river_1 = Instantiate(roiChay, transform.position, transform.rotation);
         river_1.transform.parent = gameObject.transform;
 
         if (rend != null)
@@ -63,7 +63,7 @@ public class bosCtrSup : MonoBehaviour {
     /// </summary>
     public void AddBosFire(int typeBos)
     {
-        GameObject fire_1 = Instantiate(fireBos, transform.position, transform.rotation) as GameObject;
+        GameObject fire_1 = Instantiate(fireBos, transform.position, transform.rotation);
         fire_1.transform.parent = gameObject.transform;
 
     }

@@ -33,12 +33,12 @@ public class cumXoSupBos17 : MonoBehaviour
             isSup17 = true;
             if (ThataiBoss == false)
             {
-                GameObject Ls = Instantiate(Sup17, posSup17.transform.position + pos_Cong, posSup17.transform.rotation) as GameObject;
+                GameObject Ls = Instantiate(Sup17, posSup17.transform.position + pos_Cong, posSup17.transform.rotation);
                 Ls.transform.SetParent(posSup17);
             }
             else
             {
-                GameObject Ls = Instantiate(Sup17, pos_boss.transform.position, pos_boss.transform.rotation) as GameObject;
+                GameObject Ls = Instantiate(Sup17, pos_boss.transform.position, pos_boss.transform.rotation);
                 Ls.transform.SetParent(posSup17);
             }
         }

@@ -99,7 +99,7 @@ public class danHit17 : MonoBehaviour
 
         if (para_No != null)
         {
-            GameObject do_No = (GameObject)Instantiate(para_No, transform.position, para_No.transform.rotation);
+            GameObject do_No = Instantiate(para_No, transform.position, para_No.transform.rotation);
             do_No.transform.position = other.gameObject.transform.position;
         }
 

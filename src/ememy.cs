@@ -334,7 +334,7 @@ public class ememy : MonoBehaviour
                     }
                     if (viTriDondich != null)
                     {
-                        GameObject dondich = Instantiate(CauDonDich, viTriDondich.transform.position, viTriDondich.transform.rotation) as GameObject;
+                        GameObject dondich = Instantiate(CauDonDich, viTriDondich.transform.position, viTriDondich.transform.rotation);
                         dondich.transform.parent = viTriDondich.transform;
                     }
                     else
@@ -342,7 +342,7 @@ public class ememy : MonoBehaviour
                         Debug.Log("Cầu dọn đich temp lỗi");
                     }
                 }
-                GameObject noTemp = Instantiate(prefabNoTemp, transform.position, prefabNoTemp.transform.rotation) as GameObject;
+                GameObject noTemp = Instantiate(prefabNoTemp, transform.position, prefabNoTemp.transform.rotation);
                 gravity();
                 StartCoroutine(DelayNo());             
             }
@@ -373,7 +373,7 @@ public class ememy : MonoBehaviour
                 {
                     if (viTriDondich != null)
                     {
-                        GameObject dondich = Instantiate(CauDonDich, viTriDondich.transform.position, viTriDondich.transform.rotation) as GameObject;
+                        GameObject dondich = Instantiate(CauDonDich, viTriDondich.transform.position, viTriDondich.transform.rotation);
                         dondich.transform.parent = viTriDondich.transform;
                     }
                     else

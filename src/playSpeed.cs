@@ -50,7 +50,7 @@ public class cubeMove : MonoBehaviour
         dir.x = joyst.Horizontal();
         dir.y = joyst.Vertical();
         // Full up input adds 0.25 of forward push before normalising.
-        dir.z = (float)(joyst.Vertical()) / 4;
+        dir.z = joyst.Vertical() / 4;
         // Keeps input length at most 1, e.g. (1, 1, 0.25) becomes about (0.70, 0.70, 0.17).
         if (dir.magnitude > 1)
         {

@@ -120,7 +120,7 @@ public class rocketSamacEme : MonoBehaviour
         {
             return;
         }
-        GameObject explosion = Instantiate(para_No, transform.position, para_No.transform.rotation) as GameObject;
+        GameObject explosion = Instantiate(para_No, transform.position, para_No.transform.rotation);
         explosion.transform.position = other.gameObject.transform.position;
         if (other.tag == "phico2ong3")
         {
