@@ -50,8 +50,7 @@ public class AiBoss : MonoBehaviour
 
 
         //--------------------------------
-        GameObject Mcter = GameObject.Find("ManagerCeter");
-        HpPlayConet = Mcter.GetComponent<CtrScore>();
+        HpPlayConet = GameObject.Find("ManagerCeter").GetComponent<CtrScore>();
         //Lấyy data của player
         PlayConect = GameObject.Find("PlayerWipe");
         if (PlayConect != null)

@@ -330,7 +330,7 @@ public class Ai_BossSamacIII : MonoBehaviour
         //bắn đạn
         if (LeftOrRight == 1)
         {
-            GameObject ejectLaser = Instantiate(GunHUng, transform.GetChild(1).transform.GetChild(0).transform.position, transform.rotation);
+            Instantiate(GunHUng, transform.GetChild(1).transform.GetChild(0).transform.position, transform.rotation);
             transform.GetChild(1).transform.GetChild(1).GetComponent<moviDanSamacIII>().enabled = true;
             transform.GetChild(1).transform.GetChild(1).GetChild(0).gameObject.SetActive(true);
             transform.GetChild(1).transform.GetChild(1).GetComponent<moviDanSamacIII>().speedBay = speedDan;
@@ -342,7 +342,7 @@ public class Ai_BossSamacIII : MonoBehaviour
         }
         if (LeftOrRight == 2)
         {
-            GameObject ejectLaser = Instantiate(GunHUng, transform.GetChild(2).transform.GetChild(0).transform.position, transform.rotation);
+            Instantiate(GunHUng, transform.GetChild(2).transform.GetChild(0).transform.position, transform.rotation);
             transform.GetChild(2).transform.GetChild(1).GetComponent<moviDanSamacIII>().enabled = true;
             transform.GetChild(2).transform.GetChild(1).transform.GetChild(0).gameObject.SetActive(true);
             transform.GetChild(2).transform.GetChild(1).GetComponent<moviDanSamacIII>().speedBay = speedDan;

@@ -152,8 +152,7 @@ public class Ai_XepHinh : MonoBehaviour
         }
         if (hinhSo == 1f)
         {
-            float B = 1f;
-            if (B >= time_s)
+            if (time_s <= 1f)
             {
                 time_s += Time.deltaTime;
                 ememyPos.x += -0.1f;
@@ -167,8 +166,7 @@ public class Ai_XepHinh : MonoBehaviour
         }
         if (hinhSo == 2f)
         {
-            float B = 1f;
-            if (B >= time_s)
+            if (time_s <= 1f)
             {
                 time_s += Time.deltaTime;
                 ememyPos.x += -0.1f;
@@ -183,8 +181,7 @@ public class Ai_XepHinh : MonoBehaviour
         }
         if (hinhSo==3f)
         {
-            float B = 1f;
-            if (B >= time_s)
+            if (time_s <= 1f)
             {
                 time_s += Time.deltaTime;
                 ememyPos.x += 0.1f;
@@ -199,8 +196,7 @@ public class Ai_XepHinh : MonoBehaviour
         }
         if (hinhSo == 4f)
         {
-            float B = 1f;
-            if (B >= time_s)
+            if (time_s <= 1f)
             {
                 time_s += Time.deltaTime;
                 ememyPos.x += 0.1f;

@@ -203,7 +203,7 @@ public class CtrScore : MonoBehaviour
     }
 
     /// <summary>
-    /// Looks scene objects up by name. If "ParInfoGold" is missing, obj is null and GetComponent
+    /// Looks scene objects up by name. If "ParInfoGold" is missing, Find gives null and GetComponent
     /// throws.
     /// </summary>
     void Start()
@@ -211,8 +211,7 @@ public class CtrScore : MonoBehaviour
         GraphiEnergy.value = energy;
         info_Player.SetActive(false);
 
-        GameObject obj = GameObject.Find("ParInfoGold");
-        actiParti = obj.GetComponent<ParticleSceen>();
+        actiParti = GameObject.Find("ParInfoGold").GetComponent<ParticleSceen>();
 
         PlayIdex = GameObject.Find("PlayerWipe");
 

@@ -41,8 +41,7 @@ public class CtrWepon : MonoBehaviour
         }else{
             Debug.Log("ko thay managerCeter");
         }
-        GameObject weapo = GameObject.Find("ParInfoGold");
-        actiParti = weapo.GetComponent<ParticleSceen>();
+        actiParti = GameObject.Find("ParInfoGold").GetComponent<ParticleSceen>();
     }
    public void connecSupRocket()
     {
@@ -88,8 +87,7 @@ public class CtrWepon : MonoBehaviour
         // Saved right after the deduction, so the spend persists even if the later UI steps fail.
         SaveLoadManager.SavePlayer(layGold);
         layGold.SwichWepon = laserRed;
-        int tagIndex = 2;
-        layBtb.select_supChil(tagIndex);
+        layBtb.select_supChil(2);
         updateDisplay.UpdateRuongGold();
         }else{
             actiParti.ActiveNotGold();

@@ -36,7 +36,6 @@ public class Gun_Rocket : MonoBehaviour
             Lay_supWeapo = CtrWeapoRon.GetComponent<CtrWepon>();
         }
 
-       GameObject Ememy = GameObject.Find("PlayerWipe");
        
     }
     void Update()

@@ -16,8 +16,7 @@ public class InCityEmemy : MonoBehaviour
     Vector3 rangerXYZ;
     void Start()
     {
-        GameObject Ba = GameObject.Find("BgUp");
-        layDiem = Ba.GetComponent<TileManager_tha>();
+        layDiem = GameObject.Find("BgUp").GetComponent<TileManager_tha>();
     }
 
     // Update is called once per frame

@@ -89,8 +89,7 @@ public class TileManager_tha : MonoBehaviour
     void Start()
 	{ 
 		notLapdiem = 1;
-        GameObject Obj = GameObject.Find("Boss");
-        layComponent = Obj.GetComponent<XoDichBoss>();
+        layComponent = GameObject.Find("Boss").GetComponent<XoDichBoss>();
         bossdir = 0;
         // Indexes 5 and 11 are stepped past to the next index, and 27 wraps to 0, before the map
         // is applied.
@@ -120,8 +119,7 @@ public class TileManager_tha : MonoBehaviour
         // lapdiem (map 3 starts at 30).
         DiemVaMap();
 
-        var Obj2 = GameObject.Find("ManagerCeter");
-        layScore = Obj2.GetComponent<CtrScore>();
+        layScore = GameObject.Find("ManagerCeter").GetComponent<CtrScore>();
 
         oDichN4 = GameObject.Find("ODich");
         PlayTransfomn = GameObject.Find("PlayerWipe").transform;

@@ -27,11 +27,9 @@ public class XoDich : MonoBehaviour
         // DonVi remembers the inspector rate so donviRLBT can cap it later.
         DonVi = enmyRate;
 
-        GameObject findPutObj = GameObject.Find("BgUp");
-        layDiem = findPutObj.GetComponent<TileManager_tha>();
+        layDiem = GameObject.Find("BgUp").GetComponent<TileManager_tha>();
 
-        GameObject findPutObj2 = GameObject.Find("ManagerCeter");
-        laySpeed = findPutObj2.GetComponent<CtrScore>();
+        laySpeed = GameObject.Find("ManagerCeter").GetComponent<CtrScore>();
     }
    
     void Update() {

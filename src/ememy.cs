@@ -342,7 +342,7 @@ public class ememy : MonoBehaviour
                         Debug.Log("Cầu dọn đich temp lỗi");
                     }
                 }
-                GameObject noTemp = Instantiate(prefabNoTemp, transform.position, prefabNoTemp.transform.rotation);
+                Instantiate(prefabNoTemp, transform.position, prefabNoTemp.transform.rotation);
                 gravity();
                 StartCoroutine(DelayNo());             
             }
@@ -463,8 +463,7 @@ public class ememy : MonoBehaviour
     void SupConFire() { GetComponent<bosCtrSup>().CtrlSupCon(); }
     void AddBossFire(int typeBoss)
     {
-        int typewea = typeBoss;
-        GetComponent<bosCtrSup>().AddBosFire(typewea);
+        GetComponent<bosCtrSup>().AddBosFire(typeBoss);
     }
     IEnumerator DelayNo()
     {
