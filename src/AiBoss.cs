@@ -244,10 +244,10 @@ public class AiBoss : MonoBehaviour
             {
                 speedLui = SpeedLuisau;
                 GetComponent<Rigidbody>().velocity = transform.forward * -bossAutoSpeed * -speedLui;
-                // only1 lets the 3-second retune in doi5giay start once per boss.
+                // only1 lets the 3-second retune in doi3giay start once per boss.
                 if(only1==0)
                 {
-                    StartCoroutine(doi5giay());
+                    StartCoroutine(doi3giay());
                     only1=1;
                 }
             }
@@ -303,7 +303,7 @@ public class AiBoss : MonoBehaviour
     /// <summary>
     /// After 3 seconds, later retreats use 1.3 and the forward check restarts at 50 units.
     /// </summary>
-    IEnumerator doi5giay()
+    IEnumerator doi3giay()
     {
         yield return new WaitForSeconds(3);
         SpeedLuisau = 1.3f;

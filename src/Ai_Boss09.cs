@@ -18,7 +18,7 @@ public class Ai_Boss09 : MonoBehaviour
     bool xenkeIs;
     float nextDelay = 0;
     public float rate = 0.25f;
-    float isXoay;
+    float luuRateXoay;
     float coutTime;
     float nextCong1 = 0;
     public float rateC1 = 0.2f;
@@ -201,11 +201,11 @@ public class Ai_Boss09 : MonoBehaviour
     void phanXoay(float rateXoayB)
     {
         // Skips repeat writes so angleSpeed is set only when the value changes.
-        if(rateXoayB == isXoay)
+        if(rateXoayB == luuRateXoay)
         {
             return;
         }
-        isXoay = rateXoayB;
+        luuRateXoay = rateXoayB;
         transform.GetChild(0).GetComponent<Ai_WeaponB>().angleSpeed = rateXoayB;
     }
 }

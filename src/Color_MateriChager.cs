@@ -56,7 +56,7 @@ public class Color_MateriChager : MonoBehaviour {
     }
     /// <summary>
     /// Steps through three tints every 0.25 s, then goes back to colorZin one second after
-    /// colorChanMateriChan starts.
+    /// colorChanMateri starts.
     /// </summary>
     IEnumerator timeChan()
     {

@@ -12,14 +12,14 @@ public class Elip2 : MonoBehaviour {
             // Integer division. 12 objects give 30° steps, while 7 give 51° steps and leave a gap
             // before 360°.
             int angleOfsset = (360 / numObjects) * i;
-            Vector3 pos = RandomCircle(center, radius, angleOfsset);
+            Vector3 pos = PointOnCircle(center, radius, angleOfsset);
 
             Instantiate(prefab, pos, Quaternion.identity);
 
         }
     }
 
-    Vector3 RandomCircle(Vector3 center, float radius ,int a)
+    Vector3 PointOnCircle(Vector3 center, float radius ,int a)
     {
         Debug.Log(a);
         float ang = a;

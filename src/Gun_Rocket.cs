@@ -23,7 +23,7 @@ public class Gun_Rocket : MonoBehaviour
     public Transform posPhase2;
     public AudioClip AudioRock;
 
-    bool only;
+    bool rateHalved;
     void Start()
     {
         GameObject CtrWeapoRon = GameObject.Find("CtrlManager");
@@ -42,17 +42,17 @@ public class Gun_Rocket : MonoBehaviour
     {
         if(Time.time > nextFire)
         {
-            // only records whether halving is applied, so toggling phase2_use goes 1 → 0.5 → 1 s.
-            if(only == false){
+            // rateHalved records whether halving is applied, so toggling phase2_use goes 1 → 0.5 → 1 s.
+            if(rateHalved == false){
                 if(phase2_use == true){
                 RatePhase = RatePhase / 2;
-                only = true;
+                rateHalved = true;
                 }
             }
             else if(phase2_use == false)
             {
                  RatePhase = RatePhase * 2;
-                 only = false;
+                 rateHalved = false;
             }
             nextFire = Time.time + RatePhase;
             // Read before each shot. Lay_supWeapo is null if CtrlManager was not found.

@@ -21,9 +21,9 @@ public class TamNham : MonoBehaviour
             healthBarGO.SetActive(true);
             // The screen point is used directly as the UI position, so this fits a screen-space
             // overlay canvas.
-            Vector3 worldPosition = Camera.main.WorldToScreenPoint(enemyGO.transform.position);
+            Vector3 screenPosition = Camera.main.WorldToScreenPoint(enemyGO.transform.position);
 
-            healthBarGO.transform.position = worldPosition;
+            healthBarGO.transform.position = screenPosition;
         }
         else
             healthBarGO.SetActive(false);

@@ -58,7 +58,7 @@ public class ctrlMenu : MonoBehaviour
     private MapSelect_btn btnCSMap;
     public Scrollbar thanhCuon;
     private float valueMap;
-    private int isSelect;
+    private int selectedTile;
     /// <summary>
     /// Static, so the last chosen map is shared by every instance of this menu. It stays 0 until a
     /// map is chosen.
@@ -109,22 +109,22 @@ public class ctrlMenu : MonoBehaviour
     {
         if (soMaBtn == 1)
         {
-            isSelect = 0;
+            selectedTile = 0;
         } else if (soMaBtn == 2)
         {
-            isSelect = 6;
+            selectedTile = 6;
         }else if (soMaBtn == 3)
         {
-            isSelect = 10;
+            selectedTile = 10;
         }else if (soMaBtn == 4)
         {
-            isSelect = 13;
+            selectedTile = 13;
         }else if (soMaBtn == 5)
         {
-            isSelect = 18;
+            selectedTile = 18;
         }else if (soMaBtn == 6)
         {
-            isSelect = 21;
+            selectedTile = 21;
         }
         // While the panel is closed, any click only opens it. The map is applied on a later click.
         if (!map)
@@ -161,7 +161,7 @@ public class ctrlMenu : MonoBehaviour
 
 
                         PanelMapSelect.SetActive(false);
-                        TileManager_tha.InsTile_tha.Check_ClickMap(isSelect);
+                        TileManager_tha.InsTile_tha.Check_ClickMap(selectedTile);
                     }
                     else
                     {
@@ -177,7 +177,7 @@ public class ctrlMenu : MonoBehaviour
 
 
                         PanelMapSelect.SetActive(false);
-                        TileManager_tha.InsTile_tha.Check_ClickMap(isSelect);
+                        TileManager_tha.InsTile_tha.Check_ClickMap(selectedTile);
                     }
                     else
                     {
@@ -193,7 +193,7 @@ public class ctrlMenu : MonoBehaviour
 
 
                         PanelMapSelect.SetActive(false);
-                        TileManager_tha.InsTile_tha.Check_ClickMap(isSelect);
+                        TileManager_tha.InsTile_tha.Check_ClickMap(selectedTile);
                     }
                     else
                     {
@@ -207,7 +207,7 @@ public class ctrlMenu : MonoBehaviour
 
 
                     PanelMapSelect.SetActive(false);
-                    TileManager_tha.InsTile_tha.Check_ClickMap(isSelect);
+                    TileManager_tha.InsTile_tha.Check_ClickMap(selectedTile);
                 }
             }
         }
