@@ -194,8 +194,8 @@ public class Ai_Boss09 : MonoBehaviour
 
     void DoiSup(int Madoi)
     {
-        transform.GetChild(0).GetChild(Madoi).gameObject.transform.GetComponent<BosAtta>().maloai = Madoi;
-        transform.GetChild(0).GetChild(Madoi).gameObject.transform.GetComponent<BosAtta>().enmyRate = 5;
+        transform.GetChild(0).GetChild(Madoi).GetComponent<BosAtta>().maloai = Madoi;
+        transform.GetChild(0).GetChild(Madoi).GetComponent<BosAtta>().enmyRate = 5;
         Debug.Log("madoi "+ Madoi);
     }
     void phanXoay(float rateXoayB)

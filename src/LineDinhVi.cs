@@ -8,82 +8,82 @@ public class LineDinhVi : MonoBehaviour
 
 	private void Awake()
 	{
-		LineDinhVi.InsLineDinhV = this;
+		InsLineDinhV = this;
 	}
 
 	private void Start()
 	{
-		this.lr = base.GetComponent<LineRenderer>();
+		lr = GetComponent<LineRenderer>();
 	}
 
 	private void Update()
 	{
-		if (Physics.Raycast(base.transform.position, base.transform.forward, out this.hit))
+		if (Physics.Raycast(transform.position, transform.forward, out hit))
 		{
-			if (this.hit.collider.name == "Boundary" || this.hit.collider.tag == "ham" || this.hit.collider.tag == "ItemProtect" || this.hit.collider.tag == "Item_Box")
+			if (hit.collider.name == "Boundary" || hit.collider.tag == "ham" || hit.collider.tag == "ItemProtect" || hit.collider.tag == "Item_Box")
 			{
 				// Ignored colliders keep last frame's beam length and skip the countdown below, so
 				// the delay pauses while one is hit.
 				return;
 			}
-			if (this.hit.collider)
+			if (hit.collider)
 			{
-				if (this.hit.distance <= this.khoangCach)
+				if (hit.distance <= khoangCach)
 				{
-					this.lr.SetPosition(1, new Vector3(0f, 0f, this.hit.distance));
-					if (this.hit.collider.tag == "phico2ong3")
+					lr.SetPosition(1, new Vector3(0f, 0f, hit.distance));
+					if (hit.collider.tag == "phico2ong3")
 					{
 						// While already shortened (2) only the countdown restarts, so the saved range stays.
-						if (this.truongHop != 2) this.truongHop = 1;
-						this.coutTime = 0f;
+						if (truongHop != 2) truongHop = 1;
+						coutTime = 0f;
 					}
 				}
 				else
 				{
-					this.lr.SetPosition(1, new Vector3(0f, 0f, this.khoangCach));
+					lr.SetPosition(1, new Vector3(0f, 0f, khoangCach));
 				}
 			}
 			else
 			{
-				this.lr.SetPosition(1, new Vector3(0f, 0f, this.khoangCach));
+				lr.SetPosition(1, new Vector3(0f, 0f, khoangCach));
 			}
 		}
 		else
 		{
-			this.lr.SetPosition(1, new Vector3(0f, 0f, this.khoangCach));
+			lr.SetPosition(1, new Vector3(0f, 0f, khoangCach));
 		}
-		if (this.truongHop == 1)
+		if (truongHop == 1)
 		{
 			// Save the normal range so NotWait can restore it.
-			this.luuDinhVi = this.khoangCach;
-			this.khoangCach = 5f;
-			this.LineCenter.SetActive(true);
-			this.truongHop = 2;
+			luuDinhVi = khoangCach;
+			khoangCach = 5f;
+			LineCenter.SetActive(true);
+			truongHop = 2;
 		}
-		if (this.truongHop == 2)
+		if (truongHop == 2)
 		{
-			this.WaitOff();
+			WaitOff();
 		}
 	}
 
 	private void WaitOff()
 	{
 		// Once the delay is reached, the timer stops growing and NotWait leaves state 2.
-		if (this.coutTime <= this.delayOffLine)
+		if (coutTime <= delayOffLine)
 		{
-			this.coutTime += Time.deltaTime;
-			if (this.coutTime >= this.delayOffLine)
+			coutTime += Time.deltaTime;
+			if (coutTime >= delayOffLine)
 			{
-				this.NotWait();
+				NotWait();
 			}
 		}
 	}
 
 	public void NotWait()
 	{
-		this.khoangCach = this.luuDinhVi;
-		this.LineCenter.SetActive(false);
-		this.truongHop = 3;
+		khoangCach = luuDinhVi;
+		LineCenter.SetActive(false);
+		truongHop = 3;
 	}
 
 	private LineRenderer lr;

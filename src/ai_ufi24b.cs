@@ -45,13 +45,13 @@ public class ai_ufi24b : MonoBehaviour
 
                 if (tagerPos.x >= 0)
                 {
-                    transform.GetComponent<Transform>().transform.GetChild(0).gameObject.SetActive(true);
+                    transform.GetChild(0).gameObject.SetActive(true);
                 }
 
             }
             else
             {
-                transform.GetComponent<Transform>().transform.GetChild(0).gameObject.SetActive(false);
+                transform.GetChild(0).gameObject.SetActive(false);
             }
             if (tagerPos.x < -10)
             {
