@@ -303,7 +303,7 @@ public class Ai_BossSamacIII : MonoBehaviour
     {
         if (openLaser ==  true)
         {
-            // Grows by 40 up to a top of 160 (2→42→82→122→162 would overshoot; it stops at 162).
+            // Grows by 40 while at most 120, so it tops out at 122 (2→42→82→122).
             if (KCtime <= 120) { KCtime += 40; }
             
             transform.GetChild(0).transform.GetChild(0).GetComponent<LineGunEnemy>().khoangCach = KCtime;
@@ -311,7 +311,7 @@ public class Ai_BossSamacIII : MonoBehaviour
         }
         else
         {
-            // Shrinks by 40 and can fall below 2, e.g. 42→2, then 2 holds.
+            // Shrinks by 40 while above 2, so it bottoms out at 2 (122→82→42→2).
             if (KCtime > 2) { KCtime -= 40; }
             transform.GetChild(0).transform.GetChild(0).GetComponent<LineGunEnemy>().khoangCach = KCtime;
             transform.GetChild(0).transform.GetChild(1).GetComponent<LineGunEnemy>().khoangCach = KCtime;

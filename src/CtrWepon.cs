@@ -73,7 +73,7 @@ public class CtrWepon : MonoBehaviour
     }
     public void click_LaserRGW()
     {
-        layGold.SwichWepon = 0;
+        layGold.SwichWepon = laserWhite;
         layBtb.selectBtn(0,0);
     }
     //laser do
